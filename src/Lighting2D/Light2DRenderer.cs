@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.Rendering;
+using UnityEngine.SceneManagement;
+
+namespace Lighting2D
+{
+}

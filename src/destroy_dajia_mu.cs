@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class destroy_dajia_mu : MonoBehaviour
+{
+    private Vector4 temp;
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Stops motion, contact and AI before the fade.
+        Destroy(this.GetComponent<Rigidbody2D>());
+        Destroy(this.GetComponent<CircleCollider2D>());
+        Destroy(this.GetComponent<ai_dajia_mu>());
+        temp = this.gameObject.GetComponent<SpriteRenderer>().color;
+    }
+
+    void FixedUpdate()
+    {
+        // Same 0.02 per step fade as the other enemies, about 50 steps from full.
+        temp[3] = temp[3] - 0.02f;
+        this.gameObject.GetComponent<SpriteRenderer>().color = temp;
+        if (temp[3] < 0.02f)
+        {
+            Destroy(this.gameObject);
+        }
+    }
+}

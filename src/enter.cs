@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using kanji;
+
+/// <summary>
+/// Start and Update are empty, so this component does nothing at runtime.
+/// </summary>
+public class enter : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+}

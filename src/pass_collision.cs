@@ -1,0 +1,55 @@
+using UnityEngine;
+using System.IO;
+using UnityEngine.SceneManagement;
+
+public class pass_collision : MonoBehaviour
+{
+    public string targetSence;  // アタッチする扉ごとに移動先をセットしておく
+
+    /// <summary>
+    /// Unity calls this on each 2D physics contact; only the object tagged "Player" triggers the
+    /// clear, save and scene change.
+    /// </summary>
+    void OnCollisionEnter2D(Collision2D other)
+    {
+        if (other.gameObject.tag == "Player") {
+            // saveクラスを作成
+            kanji.save_data save;
+
+            // クリアしたことにする
+            foreach (char key in kanji.dictionary_unicode.ui_char) {
+                // Copying every ui_char entry makes the current counts the new baseline, so later
+                // reverts fall back to this cleared state.
+                kanji.dictionary_unicode.original_ui_dic[key] = kanji.dictionary_unicode.ui_dic[key];
+            }
+            // GetRange over the full count gives a separate list, so later picks do not alter the
+            // cleared baseline.
+            kanji.dictionary_unicode.original_picked_kanji_list = kanji.dictionary_unicode.picked_kanji_list.GetRange(0, kanji.dictionary_unicode.picked_kanji_list.Count);
+            kanji.sence_control.be_entrance_flag = true;  // 移動先で前のシーンへ戻る扉を生成するように設定（専用のボス部屋方式）
+            // enterable_listに扉を追加
+            if (kanji.sence_control.enterable_list.FindIndex(x => x == targetSence) < 0) {
+                kanji.sence_control.enterable_list.Add(targetSence);
+            }
+
+            // セーブする
+            save = new kanji.save_data();
+            save.enterable_list = kanji.sence_control.enterable_list.GetRange(0, kanji.sence_control.enterable_list.Count);
+            save.picked_kanji_list = kanji.dictionary_unicode.picked_kanji_list.GetRange(0, kanji.dictionary_unicode.picked_kanji_list.Count);
+            save.U = kanji.dictionary_unicode.ui_dic['U'];
+            save.I = kanji.dictionary_unicode.ui_dic['I'];
+            save.O = kanji.dictionary_unicode.ui_dic['O'];
+            save.J = kanji.dictionary_unicode.ui_dic['J'];
+            save.K = kanji.dictionary_unicode.ui_dic['K'];
+            save.L = kanji.dictionary_unicode.ui_dic['L'];
+
+            // CreateText overwrites any existing save file, so only the latest progress is kept.
+            StreamWriter writer = new FileInfo(kanji.sence_control.save_file_name).CreateText();
+            writer.WriteLine(JsonUtility.ToJson(save));
+            writer.Close();
+            writer.Dispose();
+
+            // Loading comes last so the save is written before this scene is unloaded.
+            SceneManager.LoadScene(targetSence);
+        }
+    }
+}
