@@ -35,12 +35,21 @@ public class pass_collision : MonoBehaviour
             save = new kanji.save_data();
             save.enterable_list = kanji.sence_control.enterable_list.GetRange(0, kanji.sence_control.enterable_list.Count);
             save.picked_kanji_list = kanji.dictionary_unicode.picked_kanji_list.GetRange(0, kanji.dictionary_unicode.picked_kanji_list.Count);
-            save.U = kanji.dictionary_unicode.ui_dic['U'];
-            save.I = kanji.dictionary_unicode.ui_dic['I'];
-            save.O = kanji.dictionary_unicode.ui_dic['O'];
-            save.J = kanji.dictionary_unicode.ui_dic['J'];
-            save.K = kanji.dictionary_unicode.ui_dic['K'];
-            save.L = kanji.dictionary_unicode.ui_dic['L'];
+            save.U1 = kanji.dictionary_unicode.ui_page1_dic['U'];
+            save.I1 = kanji.dictionary_unicode.ui_page1_dic['I'];
+            save.O1 = kanji.dictionary_unicode.ui_page1_dic['O'];
+            save.J1 = kanji.dictionary_unicode.ui_page1_dic['J'];
+            save.K1 = kanji.dictionary_unicode.ui_page1_dic['K'];
+            save.L1 = kanji.dictionary_unicode.ui_page1_dic['L'];
+            save.U2 = kanji.dictionary_unicode.ui_page2_dic['U'];
+            save.I2 = kanji.dictionary_unicode.ui_page2_dic['I'];
+            save.O2 = kanji.dictionary_unicode.ui_page2_dic['O'];
+            save.J2 = kanji.dictionary_unicode.ui_page2_dic['J'];
+            save.K2 = kanji.dictionary_unicode.ui_page2_dic['K'];
+            save.L2 = kanji.dictionary_unicode.ui_page2_dic['L'];
+            save.newest_chapter = kanji.sence_control.newest_chapter;
+            save.newest_session = kanji.sence_control.newest_session;
+            save.stage_in_the_session = kanji.sence_control.stage_in_the_session;
 
             // CreateText overwrites any existing save file, so only the latest progress is kept.
             StreamWriter writer = new FileInfo(kanji.sence_control.save_file_name).CreateText();

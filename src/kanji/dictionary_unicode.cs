@@ -29,6 +29,13 @@ namespace kanji {
         /// </summary>
         public static Dictionary<char, int> ui_dic = ui_page1_dic;
         /// <summary>
+        /// The slots as they stood when the last level was cleared (pass_collision).
+        /// </summary>
+        public static Dictionary<char, int> original_ui_dic = new Dictionary<char, int>()
+        {
+            {'U',-1 },{ 'I', -1 }, { 'O', -1 }, { 'J', -1 },{ 'K',-1 },{ 'L', -1 }
+        };
+        /// <summary>
         /// Slot key to character code for the first bag page. Each key must also appear in ui_char
         /// and char_to_keyCode_dic, or the per-slot lookups throw KeyNotFoundException.
         /// </summary>
