@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -17,14 +16,7 @@ namespace tests
             shower = add<shower_code>("shower", x => x.gameObject.AddComponent<TextMesh>());
         }
 
-        // The code as shower_code.check compares it: the string its body loads (ldstr).
-        private static string code()
-        {
-            var check = typeof(shower_code).GetMethod("check", BindingFlags.NonPublic | BindingFlags.Instance);
-            byte[] il = check.GetMethodBody().GetILAsByteArray();
-            int at = Array.IndexOf(il, (byte)0x72);
-            return check.Module.ResolveString(BitConverter.ToInt32(il, at + 1));
-        }
+        private const string c = "ZMSHUCBHYJH";
 
         private void type(params string[] labels)
         {
@@ -52,7 +44,6 @@ namespace tests
         [Fact]
         public void typing_the_code_on_the_keys_loads_scene_0_1()
         {
-            string c = code();
             type("<-");
             Assert.Equal("", shown());
             type(letters(c.Substring(0, c.Length - 1)));

@@ -62,6 +62,9 @@ namespace tests
             Vector2 end = g.GetComponent<RectTransform>().anchoredPosition;
             Assert.Equal(new Vector2(-136, 307), new Vector2((float)System.Math.Round(end.x), (float)System.Math.Round(end.y)));
             Assert.Equal(14, g.GetComponent<Text>().fontSize);
+            control.redraw_uiKanji(2);
+            EngineHost.frame();
+            Assert.True(g == null);
         }
 
         [Fact]

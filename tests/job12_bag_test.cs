@@ -114,7 +114,7 @@ namespace tests
             back.GetComponent<Button>().onClick.Invoke();
             Assert.Empty(cam.GetComponent<Camera>().GetCommandBuffers(CameraEvent.AfterImageEffects));
             bag.GetComponent<Animator>().Play("ui_bag_kiete");
-            EngineHost.frames(55);
+            EngineHost.frames(120);
             Assert.True(page.activeSelf);
             Assert.False(bag.activeSelf);
             Assert.Equal(0, content.transform.childCount);

@@ -21,9 +21,10 @@ namespace tests
 
         static GameObject ui(string name, Vector2 at, Type type = null)
         {
-            var go = type == null ? new GameObject(name, typeof(RectTransform)) : new GameObject(name, typeof(RectTransform), type);
+            var go = new GameObject(name, typeof(RectTransform));
             go.SetActive(false);
             go.GetComponent<RectTransform>().anchoredPosition = at;
+            if (type != null) go.AddComponent(type);
             return go;
         }
 

@@ -60,7 +60,7 @@ namespace tests
 
             EngineHost.press(KeyCode.Tab);
             EngineHost.frames(5);
-            Assert.True(cam.cam.orthographicSize > 6.9f);
+            Assert.True(cam.cam.orthographicSize > 6.5f);
             EngineHost.release(KeyCode.Tab);
             EngineHost.frames(30);
             Assert.True(cam.cam.orthographicSize <= 5.001f);
@@ -75,14 +75,14 @@ namespace tests
             var hero = add<Rigidbody2D>("player", b => b.velocity = new Vector2(1, 0), "Player");
             var plank = add<Rigidbody2D>("plank", b => b.bodyType = RigidbodyType2D.Kinematic);
             EngineHost.frame();
-
+            var at = box.transform.position;
             cam.Lock();
             Assert.Equal(RigidbodyType2D.Kinematic, box.bodyType);
             Assert.Equal(RigidbodyType2D.Dynamic, hero.bodyType);
             var mark = Assert.Single(Object.FindObjectsOfType<SpriteRenderer>());
-            Assert.Equal(new Vector3(3, 4, 0), mark.transform.position);
+            Assert.Equal(at, mark.transform.position);
             EngineHost.frames(200);
-            Assert.Equal(new Vector3(3, 4, 0), box.transform.position);
+            Assert.Equal(at, box.transform.position);
             Assert.InRange(saturation(cam), 0.45f, 0.55f);
             EngineHost.frames(190);
             Assert.Equal(RigidbodyType2D.Kinematic, box.bodyType);

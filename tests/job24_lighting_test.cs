@@ -10,9 +10,9 @@ namespace tests
 {
     public class job24_lighting_test : world
     {
-        static Material lighting;
+        Material lighting;
 
-        static Camera lit_camera(int flag)
+        Camera lit_camera(int flag)
         {
             settings.no_xiaomi_huawei_flag = flag;
             EngineHost.load_scene("2-1");
@@ -36,7 +36,7 @@ namespace tests
             return (Material)typeof(Light2D).GetField("material", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(l);
         }
 
-        static CommandBuffer.Command[] light_blits(Camera cam)
+        CommandBuffer.Command[] light_blits(Camera cam)
         {
             return cam.GetCommandBuffers(CameraEvent.BeforeImageEffects)[0].commands
                 .Where(c => c.kind == "Blit" && c.args[2] != null && c.args[2] != lighting).ToArray();

@@ -37,6 +37,9 @@ namespace UnityEngine
         {
             if (enabled) state_time += Time.deltaTime;
         }
+
+        // As Unity's Animator does when its object is deactivated: back to the default state and parameters.
+        protected internal override void engine_deactivated() { true_bools.Clear(); state_name = ""; state_time = 0f; }
     }
 
     public abstract class StateMachineBehaviour : Object

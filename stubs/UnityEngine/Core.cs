@@ -162,6 +162,7 @@ namespace UnityEngine
         // Engine hooks for the stand-in's own components (physics, animation, effects).
         protected internal virtual void engine_fixed_step() { }
         protected internal virtual void engine_frame() { }
+        protected internal virtual void engine_deactivated() { }
     }
 
     public class Behaviour : Component
@@ -294,7 +295,7 @@ namespace UnityEngine
                     foreach (var c in g.components.ToList()) wake(c);
                 else if (!now && before.Contains(g))
                     foreach (var b in g.components.OfType<Behaviour>().ToList())
-                        if (b.m_enabled && b.awoken && Object.alive(b)) message(b, "OnDisable");
+                        if (b.m_enabled && b.awoken && Object.alive(b)) { message(b, "OnDisable"); b.engine_deactivated(); }
             }
         }
 
