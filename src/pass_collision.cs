@@ -13,9 +13,6 @@ public class pass_collision : MonoBehaviour
     void OnCollisionEnter2D(Collision2D other)
     {
         if (other.gameObject.tag == "Player") {
-            // saveクラスを作成
-            kanji.save_data save;
-
             // クリアしたことにする
             foreach (char key in kanji.dictionary_unicode.ui_char) {
                 // Copying every ui_char entry makes the current counts the new baseline, so later
@@ -32,30 +29,7 @@ public class pass_collision : MonoBehaviour
             }
 
             // セーブする
-            save = new kanji.save_data();
-            save.enterable_list = kanji.sence_control.enterable_list.GetRange(0, kanji.sence_control.enterable_list.Count);
-            save.picked_kanji_list = kanji.dictionary_unicode.picked_kanji_list.GetRange(0, kanji.dictionary_unicode.picked_kanji_list.Count);
-            save.U1 = kanji.dictionary_unicode.ui_page1_dic['U'];
-            save.I1 = kanji.dictionary_unicode.ui_page1_dic['I'];
-            save.O1 = kanji.dictionary_unicode.ui_page1_dic['O'];
-            save.J1 = kanji.dictionary_unicode.ui_page1_dic['J'];
-            save.K1 = kanji.dictionary_unicode.ui_page1_dic['K'];
-            save.L1 = kanji.dictionary_unicode.ui_page1_dic['L'];
-            save.U2 = kanji.dictionary_unicode.ui_page2_dic['U'];
-            save.I2 = kanji.dictionary_unicode.ui_page2_dic['I'];
-            save.O2 = kanji.dictionary_unicode.ui_page2_dic['O'];
-            save.J2 = kanji.dictionary_unicode.ui_page2_dic['J'];
-            save.K2 = kanji.dictionary_unicode.ui_page2_dic['K'];
-            save.L2 = kanji.dictionary_unicode.ui_page2_dic['L'];
-            save.newest_chapter = kanji.sence_control.newest_chapter;
-            save.newest_session = kanji.sence_control.newest_session;
-            save.stage_in_the_session = kanji.sence_control.stage_in_the_session;
-
-            // CreateText overwrites any existing save file, so only the latest progress is kept.
-            StreamWriter writer = new FileInfo(kanji.sence_control.save_file_name).CreateText();
-            writer.WriteLine(JsonUtility.ToJson(save));
-            writer.Close();
-            writer.Dispose();
+            kanji.write_save_file.do_write_file();
 
             // Loading comes last so the save is written before this scene is unloaded.
             SceneManager.LoadScene(targetSence);

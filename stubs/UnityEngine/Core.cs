@@ -50,10 +50,10 @@ namespace UnityEngine
             if (alive(obj)) World.destroy_queue.Add(obj);
         }
 
-        public static Object Instantiate(Object original) { return World.instantiate(original, null, null, null, false); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return World.instantiate(original, position, rotation, null, false); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return World.instantiate(original, position, rotation, parent, false); }
-        public static Object Instantiate(Object original, Transform parent) { return World.instantiate(original, null, null, parent, false); }
+        public static Object Instantiate(Object original) { return World.instantiate(original, null, null, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return World.instantiate(original, position, rotation, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return World.instantiate(original, position, rotation, parent); }
+        public static Object Instantiate(Object original, Transform parent) { return World.instantiate(original, null, null, parent); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
@@ -69,7 +69,7 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        internal readonly List<Component> components = new List<Component>();
+        internal List<Component> components = new List<Component>();
         internal bool active_self = true;
         internal bool in_scene;
         private string m_tag = "Untagged";
@@ -383,7 +383,7 @@ namespace UnityEngine
             comp.gameObject.components.Remove(comp);
         }
 
-        internal static Object instantiate(Object original, Vector3? position, Quaternion? rotation, Transform parent, bool _)
+        internal static Object instantiate(Object original, Vector3? position, Quaternion? rotation, Transform parent)
         {
             if (!Object.alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             var source_root = original is Component ? ((Component)original).gameObject : original as GameObject;
@@ -408,7 +408,7 @@ namespace UnityEngine
         private static GameObject clone_hierarchy(GameObject source, Dictionary<Object, Object> map)
         {
             var g = (GameObject)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(GameObject));
-            typeof(GameObject).GetField("components", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(g, new List<Component>());
+            g.components = new List<Component>();
             g.name = source.name;
             g.tag = source.tag;
             g.active_self = source.active_self;
@@ -452,6 +452,8 @@ namespace UnityEngine
             if (value == null) return null;
             var o = value as Object;
             if (!ReferenceEquals(o, null)) { Object mapped; return map.TryGetValue(o, out mapped) ? mapped : o; }
+            // A clone's events start without the listeners added at run time, as in Unity.
+            if (value is UnityEngine.Events.UnityEvent) return new UnityEngine.Events.UnityEvent();
             var type = value.GetType();
             if (value is Array)
             {

@@ -2,7 +2,6 @@
 // (UnityEngine.Events) and the pointer events of EventTrigger (UnityEngine.EventSystems).
 // Nothing is drawn; clicks and pointer events are the host's to send.
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine.Events
 {
@@ -43,11 +42,9 @@ namespace UnityEngine.UI
 
     public class Button : MonoBehaviour
     {
-        // Kept outside the instance fields: a clone gets its own event, without the original's
-        // runtime listeners, as in Unity.
-        static readonly ConditionalWeakTable<Button, UnityEngine.Events.UnityEvent> click_events = new ConditionalWeakTable<Button, UnityEngine.Events.UnityEvent>();
+        UnityEngine.Events.UnityEvent on_click = new UnityEngine.Events.UnityEvent();
 
-        public UnityEngine.Events.UnityEvent onClick { get { return click_events.GetValue(this, b => new UnityEngine.Events.UnityEvent()); } }
+        public UnityEngine.Events.UnityEvent onClick { get { return on_click; } }
     }
 }
 
