@@ -27,6 +27,12 @@ public class pass_collision : MonoBehaviour
             if (kanji.sence_control.enterable_list.FindIndex(x => x == targetSence) < 0) {
                 kanji.sence_control.enterable_list.Add(targetSence);
             }
+            // The checkpoints passed here belong to this level, not to the target: the target starts
+            // from its beginning unless it is the newest session already reached.
+            kanji.sence_control.stage_in_the_old_session = 0;
+            if (int.Parse(targetSence[0].ToString()) * 10 + int.Parse(targetSence[2].ToString()) > kanji.sence_control.newest_chapter * 10 + kanji.sence_control.newest_session) {
+                kanji.sence_control.stage_in_the_session = 0;
+            }
 
             // セーブする
             kanji.write_save_file.do_write_file();

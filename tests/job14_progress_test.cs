@@ -18,13 +18,7 @@ namespace tests
         {
             EngineHost.register_scene("1-3", () =>
             {
-                hero = add<player>("player", p =>
-                {
-                    for (int i = 0; i < 3; i++) p.gameObject.AddComponent<AudioSource>();
-                    p.gameObject.AddComponent<Rigidbody2D>();
-                    p.gameObject.AddComponent<SpriteRenderer>();
-                    p.gameObject.AddComponent<BoxCollider2D>();
-                }, "Player").gameObject;
+                spawn_hero();
                 marks = new[] { add<subpass>("sub1", s => s.sits = 1), add<subpass>("sub2", s => s.sits = 2) };
                 block = new GameObject("block");
                 var rock = new GameObject("rock");
@@ -32,6 +26,18 @@ namespace tests
             });
             EngineHost.load_scene("1-3");
             EngineHost.frame();
+        }
+
+        void spawn_hero()
+        {
+            hero = add<player>("player", p =>
+            {
+                for (int i = 0; i < 3; i++) p.gameObject.AddComponent<AudioSource>();
+                p.gameObject.AddComponent<Rigidbody2D>();
+                p.gameObject.AddComponent<SpriteRenderer>();
+                p.gameObject.AddComponent<BoxCollider2D>();
+                p.transform.position = new Vector3(5, 6, 0);
+            }, "Player").gameObject;
         }
 
         static save_data saved() { return JsonUtility.FromJson<save_data>(File.ReadAllText(sence_control.save_file_name)); }
@@ -51,9 +57,20 @@ namespace tests
             var exit = add<pass_collision>("exit", p => p.targetSence = "1-4");
             exit.SendMessage("OnCollisionEnter2D", new Collision2D(block));
             Assert.False(File.Exists(sence_control.save_file_name));
+            // A checkpoint passed in 1-3 must not carry into 1-4 (key 141 would move the player there).
+            marks[0].SendMessage("OnTriggerEnter2D", hero.GetComponent<BoxCollider2D>());
+            subpass[] next = null;
+            EngineHost.register_scene("1-4", () =>
+            {
+                spawn_hero();
+                next = new[] { add<subpass>("sub1", s => s.sits = 1), add<subpass>("sub2", s => s.sits = 2) };
+            });
             exit.SendMessage("OnCollisionEnter2D", new Collision2D(hero));
             EngineHost.frame();
             Assert.Equal("1-4", SceneManager.GetActiveScene().name);
+            Assert.Equal(new Vector3(5, 6, 0), hero.transform.position);
+            Assert.True(next[0] && next[1]);
+            Assert.Equal((0, 0, 0), (saved().stage_in_the_session, sence_control.stage_in_the_session, sence_control.stage_in_the_old_session));
             Assert.Equal(new[] { "1-1", "1-0", "1-4" }, sence_control.enterable_list);
             Assert.Equal(一, dictionary_unicode.original_ui_dic['U']);
             Assert.Equal(new[] { 一, 口 }, dictionary_unicode.original_picked_kanji_list);
