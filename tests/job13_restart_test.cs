@@ -23,18 +23,6 @@ namespace tests
             EngineHost.load_scene("1-1");
         }
 
-        static GameObject player_at(Vector3 at)
-        {
-            return add<player>("player", p =>
-            {
-                for (int i = 0; i < 3; i++) p.gameObject.AddComponent<AudioSource>();
-                p.gameObject.AddComponent<Rigidbody2D>();
-                p.gameObject.AddComponent<SpriteRenderer>();
-                p.gameObject.AddComponent<BoxCollider2D>();
-                p.transform.position = at;
-            }, "Player").gameObject;
-        }
-
         void assert_restored(string scene, int loads = 1)
         {
             Assert.Equal(scene, SceneManager.GetActiveScene().name);

@@ -18,7 +18,7 @@ namespace tests
         {
             EngineHost.register_scene("1-3", () =>
             {
-                spawn_hero();
+                hero = player_at(new Vector3(5, 6, 0));
                 marks = new[] { add<subpass>("sub1", s => s.sits = 1), add<subpass>("sub2", s => s.sits = 2) };
                 block = new GameObject("block");
                 var rock = new GameObject("rock");
@@ -26,18 +26,6 @@ namespace tests
             });
             EngineHost.load_scene("1-3");
             EngineHost.frame();
-        }
-
-        void spawn_hero()
-        {
-            hero = add<player>("player", p =>
-            {
-                for (int i = 0; i < 3; i++) p.gameObject.AddComponent<AudioSource>();
-                p.gameObject.AddComponent<Rigidbody2D>();
-                p.gameObject.AddComponent<SpriteRenderer>();
-                p.gameObject.AddComponent<BoxCollider2D>();
-                p.transform.position = new Vector3(5, 6, 0);
-            }, "Player").gameObject;
         }
 
         static save_data saved() { return JsonUtility.FromJson<save_data>(File.ReadAllText(sence_control.save_file_name)); }
@@ -62,7 +50,7 @@ namespace tests
             subpass[] next = null;
             EngineHost.register_scene("1-4", () =>
             {
-                spawn_hero();
+                hero = player_at(new Vector3(5, 6, 0));
                 next = new[] { add<subpass>("sub1", s => s.sits = 1), add<subpass>("sub2", s => s.sits = 2) };
             });
             exit.SendMessage("OnCollisionEnter2D", new Collision2D(hero));

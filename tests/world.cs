@@ -73,6 +73,19 @@ namespace tests
             return c;
         }
 
+        // The player as a level holds it: tagged "Player", with the three AudioSources its Start reads.
+        protected static GameObject player_at(Vector3 at)
+        {
+            return add<player>("player", p =>
+            {
+                for (int i = 0; i < 3; i++) p.gameObject.AddComponent<AudioSource>();
+                p.gameObject.AddComponent<Rigidbody2D>();
+                p.gameObject.AddComponent<SpriteRenderer>();
+                p.gameObject.AddComponent<BoxCollider2D>();
+                p.transform.position = at;
+            }, "Player").gameObject;
+        }
+
         // A prefab asset registered under a Resources path.
         protected static GameObject prefab(string path, params Type[] components)
         {
