@@ -25,6 +25,8 @@ public class ai_dajia_Fe : MonoBehaviour
         Destroy(spr2.GetComponent<attack_collider>());
         Destroy(spr3.GetComponent<attack_collider>());
         this.GetComponent<ai_dajia_Fe>().enabled = false;
+        // A charge already under way is called off too.
+        CancelInvoke();
     }
     // Start is called before the first frame update
     void Start()

@@ -12,12 +12,14 @@ public class ai_dajia_mu : MonoBehaviour
     public Sprite ice1;
 
     /// <summary>
-    /// Freezing swaps the sprite and disables this AI, so it stops jumping and healing.
+    /// Freezing swaps the sprite and disables this AI, so it stops jumping and healing, including a
+    /// heal already under way.
     /// </summary>
     public void ice()
     {
         this.GetComponent<SpriteRenderer>().sprite = ice1;
         this.GetComponent<ai_dajia_mu>().enabled = false;
+        CancelInvoke();
     }
 
     // Start is called before the first frame update

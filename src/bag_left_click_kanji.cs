@@ -44,9 +44,9 @@ public class bag_left_click_kanji:EventTrigger
         // active another gameobject
         erannta = gameObject.transform.parent.GetChild(1).gameObject;
         erannta.SetActive(true);
-        // Only one marker is visible at a time. The previous marker is hidden before this entry
-        // becomes the shared selection.
-        if (kanji.dictionary_unicode.now_erannta_kanji_obj != null)
+        // Only one marker is visible at a time. The previous marker, unless it is this entry's own,
+        // is hidden before this entry becomes the shared selection.
+        if (kanji.dictionary_unicode.now_erannta_kanji_obj != null && kanji.dictionary_unicode.now_erannta_kanji_obj != this.erannta)
         {
             kanji.dictionary_unicode.now_erannta_kanji_obj.SetActive(false);
         }

@@ -116,8 +116,11 @@ public class camera : MonoBehaviour
 
     void Start()
     {
-        material.SetFloat("_Brightness", 1);
-        material.SetFloat("_Contrast", 1);
+        if (material != null)
+        {
+            material.SetFloat("_Brightness", 1);
+            material.SetFloat("_Contrast", 1);
+        }
 
         tempVec2 = target.position;
         // The camera follows a point one unit above the target.

@@ -40,6 +40,7 @@ public class click_button : EventTrigger
         else
         {
             Destroy(this.gameObject);
+            return;
         }
         if (Image_bool_flag)
         {

@@ -37,9 +37,9 @@ public class click_button25 : EventTrigger
         }
         else
         {
-            // Objects with neither Image nor Text are destroyed, yet the rest of Start still runs
-            // on this frame.
+            // Objects with neither Image nor Text are destroyed, and the rest of Start is skipped.
             Destroy(this.gameObject);
+            return;
         }
         if (Image_bool_flag)
         {

@@ -58,6 +58,8 @@ public class fire_box_trigger_follow_player : MonoBehaviour
 
     void OnEnable()
     {
+        // Steps still pending from an earlier my_disable are dropped.
+        CancelInvoke();
         this.enable_l();
         // Staggered 0.5 s apart so the flame builds from layer l upward.
         Invoke("enable_m", 0.5f);
@@ -72,6 +74,7 @@ public class fire_box_trigger_follow_player : MonoBehaviour
     /// </summary>
     public void my_disable()
     {
+        CancelInvoke();
         this.disable_b();
 
         Invoke("disable_m", 0.5f);

@@ -180,6 +180,8 @@ public class kanji_eluosifangkuai_control : MonoBehaviour
     // 开始下一轮，用于游戏初始化，下次一开始点击入口就会执行的东西
     public void prepare_for_new_game()
     {
+        // Merge and clear steps still pending from the last game are dropped with its board.
+        CancelInvoke();
         for (int i = 0; i < 6; i++)
         {
             for (int j = 0; j < 9; j++)

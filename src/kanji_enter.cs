@@ -49,6 +49,11 @@ public class kanji_enter : MonoBehaviour
         soundAudioSource.volume = 0.3f;
     }
 
+    void OnDestroy()
+    {
+        kanji_press_anime.onButtonClickEvent -= reactionForButtonClickEvent;
+    }
+
     // Update is called once per frame
     void Update()
     {

@@ -22,8 +22,7 @@ public class kanji_enter25 : MonoBehaviour
     {
         dc = m_dajia_control.GetComponent<dajia_control>();
         kanji_unicode = original_kanji_unicode;
-        // Subscribes to kanji_press_anime's event; no matching unsubscribe is shown, so the
-        // handler stays registered after this object is destroyed.
+        // Subscribes to kanji_press_anime's event until this object is destroyed.
         kanji_press_anime.onButtonClickEvent += reactionForButtonClickEvent;
         
         sound = Resources.Load<AudioClip>("Sounds/merge0");
@@ -31,6 +30,11 @@ public class kanji_enter25 : MonoBehaviour
         soundAudioSource.clip = sound;
         soundAudioSource.playOnAwake = false;
         soundAudioSource.volume= 0.3f;
+    }
+
+    void OnDestroy()
+    {
+        kanji_press_anime.onButtonClickEvent -= reactionForButtonClickEvent;
     }
 
     // Update is called once per frame

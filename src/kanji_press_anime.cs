@@ -395,7 +395,7 @@ public class kanji_press_anime : MonoBehaviour
                     m_queue.Dequeue2();
                     m_queue.Enqueue(new_kanji);
                 }
-                else
+                else if (kanji.dictionary_unicode.ui_dic[m_button_char] > 0)
                 {
                     m_queue.Enqueue(kanji.dictionary_unicode.ui_dic[m_button_char]);
                 }

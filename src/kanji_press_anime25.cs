@@ -468,7 +468,7 @@ public class kanji_press_anime25 : MonoBehaviour
                     m_queue.Dequeue2();
                     m_queue.Enqueue(m_kanji);
                 }
-                else m_queue.Enqueue(kanji.dictionary_unicode.ui_dic25[m_button_char]);
+                else if (kanji.dictionary_unicode.ui_dic25[m_button_char] > 0) m_queue.Enqueue(kanji.dictionary_unicode.ui_dic25[m_button_char]);
             }
             
         }

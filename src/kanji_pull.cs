@@ -35,6 +35,11 @@ public class kanji_pull : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        kanji_press_anime.onButtonClickEvent -= reactionForButtonClickEvent;
+    }
+
     private void Update()
     {
         this.transform.Rotate(Vector3.back * Time.deltaTime * 5f);

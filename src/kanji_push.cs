@@ -35,6 +35,11 @@ public class kanji_push : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        kanji_press_anime.onButtonClickEvent -= reactionForButtonClickEvent;
+    }
+
     private void Update()
     {
         // Rotates the parent, which holds the TextMesh, not this collider object.

@@ -28,6 +28,9 @@ public class xuetiao_controler : MonoBehaviour
 
     public void diaoxue(int x)
     {
+        // Already dead: the component itself is only removed at the end of the frame.
+        if (xueliang <= 0)
+            return;
         xueliang -= x;
         if (xueliang <= 0)
         {

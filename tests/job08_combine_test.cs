@@ -75,6 +75,8 @@ namespace tests
             level("UIO", new[] { dic.一, dic.口, dic.习 });
             press(KeyCode.Keypad8);
             Assert.Equal("一", row());
+            // An empty slot's key queues nothing, so 一 and 口 still meet.
+            press(KeyCode.Keypad6);
             press(KeyCode.Keypad9);
             Assert.Equal("日", row());
             Assert.Equal(1, count("tianzige"));

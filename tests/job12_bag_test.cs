@@ -98,6 +98,8 @@ namespace tests
             Assert.Equal(-1, dictionary_unicode.ui_page1_dic['U']);
 
             wood.GetChild(0).GetComponent<bag_left_click_kanji>().OnPointerDown(touch);
+            wood.GetChild(0).GetComponent<bag_left_click_kanji>().OnPointerDown(touch);
+            Assert.True(wood.GetChild(1).gameObject.activeSelf);
             cell.GetComponent<Button>().onClick.Invoke();
             var wood_placed = grid.transform.GetChild(3);
             Assert.Equal("木", text(wood_placed));

@@ -39,7 +39,6 @@ namespace tests
         [Fact]
         public void exit_unlocks_saves_and_loads_the_target_and_the_save_loads_back()
         {
-            dictionary_unicode.ui_dic = dictionary_unicode.ui_page1_dic;
             dictionary_unicode.picked_kanji_list.AddRange(new[] { 一, 口 });
             (dictionary_unicode.ui_page1_dic['U'], dictionary_unicode.ui_page2_dic['L']) = (一, 口);
             var exit = add<pass_collision>("exit", p => p.targetSence = "1-4");

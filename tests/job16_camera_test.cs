@@ -40,6 +40,18 @@ namespace tests
         }
 
         [Fact]
+        public void without_a_supported_shader_it_still_follows()
+        {
+            var target = new GameObject("player").transform;
+            var cam = follow(target);
+            cam.briSatConShader.isSupported = false;
+            EngineHost.frames(5);
+            target.position = new Vector3(2, 0, 0);
+            EngineHost.frames(100);
+            Assert.True(cam.transform.position.x > 2.5f);
+        }
+
+        [Fact]
         public void the_overview_greys_zooms_out_and_pauses_until_let_go()
         {
             var cam = follow(new GameObject("player").transform);

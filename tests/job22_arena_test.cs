@@ -178,7 +178,7 @@ namespace tests
             key(KeyCode.Keypad2);
             key(KeyCode.Keypad2);
             Assert.Equal(new[] { "鑫", "沁", "木" }, row());
-            Assert.Equal(4, count("tianzige(Clone)"));
+            Assert.Equal(3, count("tianzige(Clone)"));
             Assert.All(ui_char, c => Assert.Equal(-1, ui_dic25[c]));
         }
 

@@ -106,6 +106,24 @@ namespace tests
         }
 
         [Fact]
+        public void frost_calls_off_a_heal_or_charge_under_way()
+        {
+            var mu = enemy("mu"); var fe = enemy("Fe", 15f);
+            var ps = mu.GetComponent<ai_dajia_mu>().m_ps.GetComponent<ParticleSystem>();
+            ps.Stop();
+            for (int i = 0; i < 700 && !ps.isPlaying; i++) EngineHost.frame();
+            mu.ice();
+            var spin = fe.GetComponent<ai_dajia_Fe>().spr2.transform;
+            for (float z = 0; Math.Abs(Math.IEEERemainder(spin.eulerAngles.z - z, 360)) < 2;) { z = spin.eulerAngles.z; EngineHost.frame(); }
+            var rb = fe.GetComponent<Rigidbody2D>();
+            float before = rb.velocity.x;
+            fe.ice();
+            EngineHost.frames(100);
+            Assert.Equal(-5.255f, bar(mu), 3);
+            Assert.Equal(before, rb.velocity.x);
+        }
+
+        [Fact]
         public void attacks_of_fire_iron_and_ice_hurt_the_player()
         {
             var asset = new GameObject("dajia_fire_for_attack", typeof(ParticleSystem), typeof(dajia_fire_for_attack_onstop));

@@ -35,8 +35,19 @@ namespace tests
                     .Where(t => !t.IsGenericTypeDefinition)
                     .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                     .Where(f => !f.IsLiteral && !f.IsInitOnly)
-                    .Select(f => (f, copy(f.GetValue(null)))).ToList();
-            foreach (var (field, value) in statics) field.SetValue(null, copy(value));
+                    .Select(f => (f, copy(f.GetValue(null), first))).ToList();
+            var copies = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+            foreach (var (field, value) in statics) field.SetValue(null, copy(value, copies));
+        }
+
+        private static readonly Dictionary<object, object> first = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+
+        // Fields that share one collection (ui_dic and ui_page1_dic) share its copy.
+        private static object copy(object value, Dictionary<object, object> copies)
+        {
+            if (value == null || !(value is IEnumerable) || value is string) return value;
+            if (!copies.TryGetValue(value, out var made)) copies[value] = made = copy(value);
+            return made;
         }
 
         private static object copy(object value)

@@ -25,10 +25,6 @@ namespace kanji {
         /// </summary>
         public static List<int> original_picked_kanji_list = new List<int>();
         /// <summary>
-        /// 常规汉字，一关4个
-        /// </summary>
-        public static Dictionary<char, int> ui_dic = ui_page1_dic;
-        /// <summary>
         /// The slots as they stood when the last level was cleared (pass_collision).
         /// </summary>
         public static Dictionary<char, int> original_ui_dic = new Dictionary<char, int>()
@@ -43,6 +39,10 @@ namespace kanji {
         {
             {'U',-1 },{ 'I', -1 }, { 'O', -1 }, { 'J', -1 },{ 'K',-1 },{ 'L', -1 }
         };
+        /// <summary>
+        /// 常规汉字，一关4个
+        /// </summary>
+        public static Dictionary<char, int> ui_dic = ui_page1_dic;
         /// <summary>
         /// Second bag page. It uses the same six keys as page one, and they must stay in sync.
         /// </summary>
