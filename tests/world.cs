@@ -29,18 +29,17 @@ namespace tests
             EngineHost.reset();
             if (Directory.Exists(data_path)) Directory.Delete(data_path, true);
             Directory.CreateDirectory(data_path);
+            var copies = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             if (statics == null)
                 statics = typeof(player).Assembly.GetTypes()
                     .Where(t => t.Namespace == null || t.Namespace == "kanji" || t.Namespace == "Lighting2D")
                     .Where(t => !t.IsGenericTypeDefinition)
                     .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                     .Where(f => !f.IsLiteral && !f.IsInitOnly)
-                    .Select(f => (f, copy(f.GetValue(null), first))).ToList();
-            var copies = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+                    .Select(f => (f, copy(f.GetValue(null), copies))).ToList();
+            copies.Clear();
             foreach (var (field, value) in statics) field.SetValue(null, copy(value, copies));
         }
-
-        private static readonly Dictionary<object, object> first = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 
         // Fields that share one collection (ui_dic and ui_page1_dic) share its copy.
         private static object copy(object value, Dictionary<object, object> copies)
