@@ -70,7 +70,7 @@ public class Light2DRendererForXiaomi : MonoBehaviour
         // reads from.
         cmd.Blit(FrameBuffer, rtIdDiffuse);
         
-        RenderTexture rt = (RenderTexture)profile.LightMapOrig;
+        RenderTexture rt = profile.LightMapOrig;
         cmd.SetRenderTarget(rt);
         cmd.ClearRenderTarget(true, true, new Color(initial_float, initial_float, initial_float));
 

@@ -4,7 +4,7 @@ public class ai_dajia_Fe : MonoBehaviour
 {
     private int counter;
     private int deadline = 500;
-    private int left_bool = 1;
+    private int left_sign = 1;
     private float speed = 1;
     private Rigidbody2D rb2d;
     public GameObject spr1;
@@ -37,19 +37,19 @@ public class ai_dajia_Fe : MonoBehaviour
         rb2d = this.GetComponent<Rigidbody2D>();
         if(Random.value> 0.5f)
         {
-            left_bool = 1;
+            left_sign = 1;
         }
         else
         {
-            left_bool = -1;
+            left_sign = -1;
         }
     }
 
     void FixedUpdate()
     {
-        // left_bool sets spin direction and the charge direction is its opposite, see action2.
-        spr2.transform.Rotate(new Vector3(0, 0, left_bool* speed),Space.Self);
-        spr3.transform.Rotate(new Vector3(0, 0, left_bool * speed), Space.Self);
+        // left_sign sets spin direction and the charge direction is its opposite, see action2.
+        spr2.transform.Rotate(new Vector3(0, 0, left_sign* speed),Space.Self);
+        spr3.transform.Rotate(new Vector3(0, 0, left_sign * speed), Space.Self);
         counter++;
         if (counter > deadline)
         {
@@ -71,7 +71,7 @@ public class ai_dajia_Fe : MonoBehaviour
 
     private void action2()
     {
-        rb2d.AddForce(new Vector3(-left_bool * 3000, 00, 0));
+        rb2d.AddForce(new Vector3(-left_sign * 3000, 00, 0));
         this.Invoke("action3", 1f);
     }
 
@@ -80,11 +80,11 @@ public class ai_dajia_Fe : MonoBehaviour
         speed = 1;
         if (Random.value > 0.5f)
         {
-            left_bool = 1;
+            left_sign = 1;
         }
         else
         {
-            left_bool = -1;
+            left_sign = -1;
         }
     }
 }

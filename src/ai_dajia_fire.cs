@@ -9,7 +9,7 @@ public class ai_dajia_fire : MonoBehaviour
     private GameObject player;
     private ParticleSystem ps;
     private LineRenderer lr;
-    private Color temp;
+    private Color line_color;
     private bool attack_flag = false;
     private int jieduan_num = 0;
     // Start is called before the first frame update
@@ -63,8 +63,8 @@ public class ai_dajia_fire : MonoBehaviour
         // before the shot phase.
         if(attack_flag == true && jieduan_num == 0)
         {
-            temp[0] -= 0.01f;
-            if (temp[0] <= 0.3f)
+            line_color[0] -= 0.01f;
+            if (line_color[0] <= 0.3f)
             {
                 jieduan_num = 1;
             }
@@ -81,14 +81,14 @@ public class ai_dajia_fire : MonoBehaviour
         {
             if (jieduan_num == 0)
             {
-                Vector3 temp2 = this.transform.position + new Vector3(0, -2, 0);
-                lr.SetPosition(0, temp2);
+                Vector3 line_start = this.transform.position + new Vector3(0, -2, 0);
+                lr.SetPosition(0, line_start);
                 // The ray starts 2 units below the enemy; the line ends at the first collider hit
                 // toward the player.
-                RaycastHit2D hit = Physics2D.Raycast(temp2, player.transform.position - temp2);
+                RaycastHit2D hit = Physics2D.Raycast(line_start, player.transform.position - line_start);
                 lr.SetPosition(1, hit.point);
-                lr.startColor = temp;
-                lr.endColor = temp;
+                lr.startColor = line_color;
+                lr.endColor = line_color;
             }
             else if(jieduan_num == 1)
             {
@@ -111,7 +111,7 @@ public class ai_dajia_fire : MonoBehaviour
     {
         lr.enabled = true;
         // Restarts the aim at full red; the fade in FixedUpdate counts down from this value.
-        temp = new Color(1, 0, 0);
+        line_color = new Color(1, 0, 0);
         attack_flag = true;
         jieduan_num = 0;
     }

@@ -13,8 +13,8 @@ public class another_ball:MonoBehaviour
         {
             // Every ManyBall entering spawns another circle_white at the same fixed world
             // position.
-            GameObject b = (GameObject)(Instantiate(Resources.Load("Prefabs/circle_white")));
-            b.transform.position = new Vector3(-32.72f, 9.0f, 0.0f);
+            GameObject ball = (GameObject)(Instantiate(Resources.Load("Prefabs/circle_white")));
+            ball.transform.position = new Vector3(-32.72f, 9.0f, 0.0f);
         }
     }
 }

@@ -18,9 +18,9 @@ public class background_changing : MonoBehaviour
         m_Rigidbody2D.AddForce(new Vector2(1.0f,0));
         if(transform.position.x>60.0f)
         {
-            Vector2 temp=transform.position;
-            temp.x-=163.52f;
-            transform.position=temp;
+            Vector2 pos=transform.position;
+            pos.x-=163.52f;
+            transform.position=pos;
         }
     }
 }

@@ -30,25 +30,25 @@ public class background_right_left:MonoBehaviour
     {
         if (right_flag)
         {
-            Vector2 temp = transform.position;
+            Vector2 pos = transform.position;
 
-            temp.x += 0.04f * this.speed;
+            pos.x += 0.04f * this.speed;
 
-            if (temp.x > bound_x)
+            if (pos.x > bound_x)
             {
                 // For example, two tiles 10 wide move back 2 × 9.92 = 19.84.
-                temp.x -= this.width_x * this.background_num;
+                pos.x -= this.width_x * this.background_num;
             }
-            transform.position = temp;
+            transform.position = pos;
         } else
         {
-            Vector2 temp = transform.position;
-            temp.x -= 0.04f * this.speed;
-            if (temp.x < bound_x)
+            Vector2 pos = transform.position;
+            pos.x -= 0.04f * this.speed;
+            if (pos.x < bound_x)
             {
-                temp.x += this.width_x * this.background_num;
+                pos.x += this.width_x * this.background_num;
             }
-            transform.position = temp;
+            transform.position = pos;
         }
     }
 }

@@ -11,9 +11,9 @@ public class bag_left_click_kanji:EventTrigger
 
     private Text sr_Text;
     private Image sr_Image;
-    private float initial_temp3;
-    private Color temp;
-    private Color parent_temp;
+    private float initial_alpha;
+    private Color text_color;
+    private Color parent_color;
     private GameObject erannta;
     public int my_kanji_unicode;
     private bool destroy_flag;
@@ -24,10 +24,10 @@ public class bag_left_click_kanji:EventTrigger
         m_tas = gameObject.GetComponent<AudioSource>();
         sr_Text = gameObject.GetComponent<Text>();
         sr_Image = gameObject.transform.parent.gameObject.GetComponent<Image>();
-        temp = sr_Text.color;
-        this.parent_temp = sr_Image.color;
+        text_color = sr_Text.color;
+        this.parent_color = sr_Image.color;
         // Pointer-up restores this alpha. The fade-in starts from the prefab's text alpha.
-        this.initial_temp3 = 1.0f;
+        this.initial_alpha = 1.0f;
         grow_flag = true;
 
     }
@@ -39,8 +39,8 @@ public class bag_left_click_kanji:EventTrigger
         // play music
         this.m_tas.Play();
         // appear change
-        temp[3] = 0.3f;
-        sr_Text.color = temp;
+        text_color[3] = 0.3f;
+        sr_Text.color = text_color;
         // active another gameobject
         erannta = gameObject.transform.parent.GetChild(1).gameObject;
         erannta.SetActive(true);
@@ -60,10 +60,10 @@ public class bag_left_click_kanji:EventTrigger
     }
     void reset_to_initial()
     {
-        this.temp[3] = this.initial_temp3;
+        this.text_color[3] = this.initial_alpha;
         if (sr_Text != null)
         {
-            this.sr_Text.color = this.temp;
+            this.sr_Text.color = this.text_color;
         }
     }
 
@@ -80,12 +80,12 @@ public class bag_left_click_kanji:EventTrigger
         {
             // At 0.09 per step, full alpha falls below 0.01 in about 11 steps. Then the whole
             // parent entry is destroyed, not just this text.
-            temp[3] -= 0.09f;
+            text_color[3] -= 0.09f;
             // Background alpha is 0.12156 of the text alpha, so full text gives about 0.12.
-            this.parent_temp[3] = this.temp[3] * 0.12156f;
-            this.sr_Text.color = temp;
-            this.sr_Image.color = this.parent_temp;
-            if (this.temp[3] < 0.01)
+            this.parent_color[3] = this.text_color[3] * 0.12156f;
+            this.sr_Text.color = text_color;
+            this.sr_Image.color = this.parent_color;
+            if (this.text_color[3] < 0.01)
             {
                 Destroy(this.gameObject.transform.parent.gameObject);
             }
@@ -93,11 +93,11 @@ public class bag_left_click_kanji:EventTrigger
         if (grow_flag)
         {
             // At 0.02 per step, a fade-in from 0 to 1 takes 50 steps.
-            this.temp[3] += 0.02f;
-            this.parent_temp[3] = this.temp[3] * 0.12156f;
-            this.sr_Text.color = temp;
-            this.sr_Image.color = this.parent_temp;
-            if (this.temp[3] >= 1.0f)
+            this.text_color[3] += 0.02f;
+            this.parent_color[3] = this.text_color[3] * 0.12156f;
+            this.sr_Text.color = text_color;
+            this.sr_Image.color = this.parent_color;
+            if (this.text_color[3] >= 1.0f)
             {
                 grow_flag = false;
             }

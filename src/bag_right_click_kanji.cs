@@ -10,7 +10,7 @@ using UnityEngine.UI;
 public class bag_right_click_kanji:EventTrigger
 {
     private Text sr_Text;
-    private Color temp;
+    private Color text_color;
     private bool destroy_flag;
     private bool grow_flag;
     public int my_page_num;
@@ -19,7 +19,7 @@ public class bag_right_click_kanji:EventTrigger
     void Start()
     {
         sr_Text = gameObject.GetComponent<Text>();
-        temp = sr_Text.color;
+        text_color = sr_Text.color;
         grow_flag = true;
     }
 
@@ -51,8 +51,8 @@ public class bag_right_click_kanji:EventTrigger
         {
             // The alpha drops to 0.7 only on the first click, so repeated clicks do not restart
             // the fade.
-            temp[3] = 0.7f;
-            sr_Text.color = temp;
+            text_color[3] = 0.7f;
+            sr_Text.color = text_color;
         }
 
         grow_flag = false;
@@ -71,18 +71,18 @@ public class bag_right_click_kanji:EventTrigger
         if (destroy_flag)
         {
             // Starting at 0.7 and falling 0.09 per step, the alpha goes below 0.01 after 8 steps.
-            temp[3] -= 0.09f;
-            this.sr_Text.color = temp;
-            if (temp[3] < 0.01)
+            text_color[3] -= 0.09f;
+            this.sr_Text.color = text_color;
+            if (text_color[3] < 0.01)
             {
                 Destroy(gameObject);
             }
         }
         if (grow_flag)
         {
-            this.temp[3] += 0.02f;
-            this.sr_Text.color = temp;
-            if (this.temp[3] >= 1.0f)
+            this.text_color[3] += 0.02f;
+            this.sr_Text.color = text_color;
+            if (this.text_color[3] >= 1.0f)
             {
                 grow_flag = false;
             }

@@ -8,15 +8,15 @@ public class boom_trigger_code : MonoBehaviour
     /// Objects already handled by this blast. OnTriggerStay2D fires every physics step while they
     /// overlap, so each object gets its reaction and its push only once.
     /// </summary>
-    List<GameObject> lg = new List<GameObject>();
+    List<GameObject> handled_objects = new List<GameObject>();
 
     private void OnTriggerStay2D(Collider2D col)
     {
-        if (lg.Contains(col.gameObject))
+        if (handled_objects.Contains(col.gameObject))
         {
             return;
         }
-        lg.Add(col.gameObject);
+        handled_objects.Add(col.gameObject);
         if (col.gameObject.tag == "Wood")
         {
             if (col.gameObject.GetComponent<tree_code>() != null)
