@@ -32,7 +32,7 @@ public class camera : MonoBehaviour
     private Vector3 m_currentVelocity;
     private Vector3 m_lookAheadPos;
     private Vector2 moveDelta;
-    private Vector3 tempVec2;
+    private Vector3 followPos;
     private Boolean shouldChase;
     private Vector3 aheadTargetPos;
     private Vector3 newPos;
@@ -122,12 +122,12 @@ public class camera : MonoBehaviour
             material.SetFloat("_Contrast", 1);
         }
 
-        tempVec2 = target.position;
+        followPos = target.position;
         // The camera follows a point one unit above the target.
-        tempVec2.y += 1;
-        m_lastTargetPosition = tempVec2;
+        followPos.y += 1;
+        m_lastTargetPosition = followPos;
         // Keeps the starting depth gap so the camera stays at the target z plus this offset.
-        m_offsetZ = (transform.position - tempVec2).z;
+        m_offsetZ = (transform.position - followPos).z;
         // Detached so the camera moves only by its own smoothing.
         transform.parent = null;    // abandon parent, clean
 
@@ -147,9 +147,9 @@ public class camera : MonoBehaviour
 
     void LateUpdate()
     {
-        tempVec2 = target.position;
-        tempVec2.y += 1;
-        this.moveDelta = tempVec2 - m_lastTargetPosition;
+        followPos = target.position;
+        followPos.y += 1;
+        this.moveDelta = followPos - m_lastTargetPosition;
         this.shouldChase = this.moveDelta.magnitude > shouldChaseDistance;
         if (this.shouldChase)
         {
@@ -166,13 +166,13 @@ public class camera : MonoBehaviour
                 Time.deltaTime * closeToSlowlySpeed
             );
         }
-        aheadTargetPos = tempVec2 + m_lookAheadPos + Vector3.forward * m_offsetZ;
+        aheadTargetPos = followPos + m_lookAheadPos + Vector3.forward * m_offsetZ;
         newPos = Vector3.SmoothDamp(transform.position, aheadTargetPos, ref m_currentVelocity, damping);
         transform.position = GetCamValidPos(newPos, ActualMinPos, ActualMaxPos);    //keep camera inside
 
 
         // Stored after the delta is computed, so next frame measures only this frame's movement.
-        m_lastTargetPosition = tempVec2;
+        m_lastTargetPosition = followPos;
 
         if (!large_view_flag)
         {//normal

@@ -9,10 +9,10 @@ public class change_kanji : MonoBehaviour
     bool change_flag;
     bool kie_flag;
     string target_s;
-    Color temp;
+    Color text_color;
     void Start()
     {
-        temp=gameObject.GetComponent<TextMesh>().color;
+        text_color=gameObject.GetComponent<TextMesh>().color;
     }
 
     // Update is called once per frame
@@ -24,9 +24,9 @@ public class change_kanji : MonoBehaviour
     /// <summary>
     /// Starts a fade out, swaps text when nearly transparent, then fades back in.
     /// </summary>
-    public void changeKanjiTo(string x)
+    public void changeKanjiTo(string new_kanji)
     {
-        target_s=x;
+        target_s=new_kanji;
         kie_flag=true;
         change_flag=true;
     }
@@ -37,10 +37,10 @@ public class change_kanji : MonoBehaviour
         {
             if(kie_flag)//变浅
             {
-                temp[3]-=0.08f;
-                gameObject.GetComponent<TextMesh>().color=temp;
+                text_color[3]-=0.08f;
+                gameObject.GetComponent<TextMesh>().color=text_color;
                 // Alpha steps by 0.08, so it swaps after about 13 steps, not exactly at 0.
-                if(temp[3]<0.02)
+                if(text_color[3]<0.02)
                 {
                     gameObject.GetComponent<TextMesh>().text=target_s;
                     kie_flag=false;
@@ -48,9 +48,9 @@ public class change_kanji : MonoBehaviour
             }
             else//变深
             {
-                temp[3]+=0.08f;
-                gameObject.GetComponent<TextMesh>().color=temp;
-                if(temp[3]>0.98)
+                text_color[3]+=0.08f;
+                gameObject.GetComponent<TextMesh>().color=text_color;
+                if(text_color[3]>0.98)
                 {
                     kie_flag=true;
                     change_flag=false;

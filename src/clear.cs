@@ -13,12 +13,12 @@ public class clear : MonoBehaviour
     public GameObject mask2;
     public GameObject mask3;
     public GameObject mask4;
-    Vector4 temp1;
-    Vector4 temp2;
-    Vector4 temp3;
-    Vector4 temp4;
+    Vector4 mask1_color;
+    Vector4 mask2_color;
+    Vector4 mask3_color;
+    Vector4 mask4_color;
     bool draging_flag;
-    float all_temp3;
+    float erase_progress;
     AudioSource mas;
 
     //可以点击特征, 即游戏是否结束
@@ -26,11 +26,11 @@ public class clear : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        all_temp3=0.0f;
-        temp1=mask1.GetComponent<SpriteRenderer>().color;
-        temp2=mask2.GetComponent<SpriteRenderer>().color;
-        temp3=mask3.GetComponent<SpriteRenderer>().color;
-        temp4=mask4.GetComponent<SpriteRenderer>().color;
+        erase_progress=0.0f;
+        mask1_color=mask1.GetComponent<SpriteRenderer>().color;
+        mask2_color=mask2.GetComponent<SpriteRenderer>().color;
+        mask3_color=mask3.GetComponent<SpriteRenderer>().color;
+        mask4_color=mask4.GetComponent<SpriteRenderer>().color;
         mas=gameObject.GetComponent<AudioSource>();
     }
     float bound01(float x)
@@ -47,23 +47,23 @@ public class clear : MonoBehaviour
         if(drag_able_flag && draging_flag)
         {
             // Each step adds 0.012, so reaching 4 takes about 334 fixed steps.
-            if(all_temp3<=4.0f)
+            if(erase_progress<=4.0f)
             {
-                all_temp3+=0.5f*0.012f/0.5f;
+                erase_progress+=0.5f*0.012f/0.5f;
                 if(!mas.isPlaying)
                 {
                     mas.Play();
                 }
                 // Mask n's alpha is n minus progress, clamped: at progress 1.5, mask1 is 0 and
                 // mask2 is 0.5.
-                temp1[3]=bound01(1.0f-all_temp3);
-                temp2[3]=bound01(2.0f-all_temp3);
-                temp3[3]=bound01(3.0f-all_temp3);
-                temp4[3]=bound01(4.0f-all_temp3);
-                mask1.GetComponent<SpriteRenderer>().color=temp1;
-                mask2.GetComponent<SpriteRenderer>().color=temp2;
-                mask3.GetComponent<SpriteRenderer>().color=temp3;
-                mask4.GetComponent<SpriteRenderer>().color=temp4;
+                mask1_color[3]=bound01(1.0f-erase_progress);
+                mask2_color[3]=bound01(2.0f-erase_progress);
+                mask3_color[3]=bound01(3.0f-erase_progress);
+                mask4_color[3]=bound01(4.0f-erase_progress);
+                mask1.GetComponent<SpriteRenderer>().color=mask1_color;
+                mask2.GetComponent<SpriteRenderer>().color=mask2_color;
+                mask3.GetComponent<SpriteRenderer>().color=mask3_color;
+                mask4.GetComponent<SpriteRenderer>().color=mask4_color;
             }
             else
             {
@@ -75,21 +75,21 @@ public class clear : MonoBehaviour
         {
             // Unwinding goes 0.02 per step, faster than filling; progress can dip just below 0 and
             // then stops.
-            if(all_temp3>=0)
+            if(erase_progress>=0)
             {
                 if(mas.isPlaying)
                 {
                     mas.Stop();
                 }
-                all_temp3-=0.02f;
-                temp1[3]=bound01(1.0f-all_temp3);
-                temp2[3]=bound01(2.0f-all_temp3);
-                temp3[3]=bound01(3.0f-all_temp3);
-                temp4[3]=bound01(4.0f-all_temp3);
-                mask1.GetComponent<SpriteRenderer>().color=temp1;
-                mask2.GetComponent<SpriteRenderer>().color=temp2;
-                mask3.GetComponent<SpriteRenderer>().color=temp3;
-                mask4.GetComponent<SpriteRenderer>().color=temp4;
+                erase_progress-=0.02f;
+                mask1_color[3]=bound01(1.0f-erase_progress);
+                mask2_color[3]=bound01(2.0f-erase_progress);
+                mask3_color[3]=bound01(3.0f-erase_progress);
+                mask4_color[3]=bound01(4.0f-erase_progress);
+                mask1.GetComponent<SpriteRenderer>().color=mask1_color;
+                mask2.GetComponent<SpriteRenderer>().color=mask2_color;
+                mask3.GetComponent<SpriteRenderer>().color=mask3_color;
+                mask4.GetComponent<SpriteRenderer>().color=mask4_color;
             }
         }
         else if(!drag_able_flag)

@@ -11,8 +11,8 @@ public class click_button : EventTrigger
 
     Image sr_Image;
     Text sr_Text;
-    float initial_temp3;
-    Color temp;
+    float initial_alpha;
+    Color graphic_color;
 
     bool Image_bool_flag;
     public char button_char;
@@ -44,14 +44,14 @@ public class click_button : EventTrigger
         }
         if (Image_bool_flag)
         {
-            temp = this.sr_Image.color;
+            graphic_color = this.sr_Image.color;
         }
         else
         {
-            temp = this.sr_Text.color;
+            graphic_color = this.sr_Text.color;
         }
         // The starting alpha is kept so reset_to_initial restores it instead of a fixed 1.
-        initial_temp3 = temp[3];
+        initial_alpha = graphic_color[3];
     }
 
     void button_down()
@@ -60,24 +60,24 @@ public class click_button : EventTrigger
         {
             kpa.button_click(button_char);
         }
-        temp[3] = 0.3f;
+        graphic_color[3] = 0.3f;
         if (Image_bool_flag)
         {
-            sr_Image.color = temp;
+            sr_Image.color = graphic_color;
         }
         else
         {
-            sr_Text.color = temp;
+            sr_Text.color = graphic_color;
         }
     }
     void reset_to_initial()
     {
-        temp[3] = initial_temp3;
+        graphic_color[3] = initial_alpha;
         if (Image_bool_flag)
         {
             if (sr_Image != null)
             {
-                sr_Image.color = temp;
+                sr_Image.color = graphic_color;
             }
 
         }
@@ -85,7 +85,7 @@ public class click_button : EventTrigger
         {
             if (sr_Text != null)
             {
-                sr_Text.color = temp;
+                sr_Text.color = graphic_color;
             }
 
         }
@@ -114,26 +114,26 @@ public class click_button : EventTrigger
         if (destroy_flag)
         {
             // From alpha 1, it drops below 0.01 after roughly 11 or 12 physics steps.
-            temp[3] -= 0.09f;
+            graphic_color[3] -= 0.09f;
             // Only a Text colour is updated here. An Image button keeps its alpha but is still
             // destroyed when the value runs out.
             if (sr_Text != null)
             {
-                sr_Text.color = temp;
+                sr_Text.color = graphic_color;
             }
-            if (temp[3] < 0.01)
+            if (graphic_color[3] < 0.01)
             {
                 Destroy(this.gameObject);
             }
         }
         if (grow_flag)
         {
-            temp[3] += 0.02f;
+            graphic_color[3] += 0.02f;
             if (sr_Text != null)
             {
-                sr_Text.color = temp;
+                sr_Text.color = graphic_color;
             }
-            if (temp[3] >= 1)
+            if (graphic_color[3] >= 1)
             {
                 grow_flag = false;
             }

@@ -11,8 +11,8 @@ public class click_button25 : EventTrigger
 {
     UnityEngine.UI.Image sr_Image;
     UnityEngine.UI.Text sr_Text;
-    float initial_temp3;
-    Color temp;
+    float initial_alpha;
+    Color graphic_color;
     bool Image_bool_flag;
 
     public char button_char;
@@ -43,17 +43,17 @@ public class click_button25 : EventTrigger
         }
         if (Image_bool_flag)
         {
-            temp = sr_Image.color;
+            graphic_color = sr_Image.color;
             // Image buttons take their character from the first letter of the object name,
             // overriding any set value.
             button_char = (this.gameObject.name)[0];
         }
         else
         {
-            temp = sr_Text.color;
+            graphic_color = sr_Text.color;
         }
         // Original alpha kept so release can restore it after the 0.3 pressed alpha.
-        initial_temp3 = temp[3];
+        initial_alpha = graphic_color[3];
     }
 
     void button_down()
@@ -64,31 +64,31 @@ public class click_button25 : EventTrigger
         {
             kpa.button_click(this.button_char);
         }
-        temp[3] = 0.3f;
+        graphic_color[3] = 0.3f;
         if (Image_bool_flag)
         {
-            sr_Image.color = temp;
+            sr_Image.color = graphic_color;
         }
         else
         {
-            sr_Text.color = temp;
+            sr_Text.color = graphic_color;
         }
     }
     void reset_to_initial()
     {
-        temp[3] = initial_temp3;
+        graphic_color[3] = initial_alpha;
         if (Image_bool_flag)
         {
             if (sr_Image != null)
             {
-                sr_Image.color = temp;
+                sr_Image.color = graphic_color;
             }
         }
         else
         {
             if (sr_Text != null)
             {
-                sr_Text.color = temp;
+                sr_Text.color = graphic_color;
             }
         }
     }
@@ -115,12 +115,12 @@ public class click_button25 : EventTrigger
         if (destroy_flag == true)
         {
             // Fades 0.09 alpha per step: from 1 it is gone in about 11 steps.
-            temp[3] = temp[3] - 0.09f;
+            graphic_color[3] = graphic_color[3] - 0.09f;
             if(sr_Text != null)
             {
-                sr_Text.color = temp;
+                sr_Text.color = graphic_color;
             }
-            if(temp[3] < 0.01)
+            if(graphic_color[3] < 0.01)
             {
                 Destroy(this.gameObject);
             }
@@ -128,12 +128,12 @@ public class click_button25 : EventTrigger
         if (grow_flag == true)
         {
             // Fade in at 0.02 per step, about 50 steps from 0 to 1.
-            temp[3] = temp[3] + 0.02f;
+            graphic_color[3] = graphic_color[3] + 0.02f;
             if (sr_Text != null)
             {
-                sr_Text.color = temp;
+                sr_Text.color = graphic_color;
             }
-            if (temp[3] >= 1)
+            if (graphic_color[3] >= 1)
             {
                 grow_flag = false;
             }

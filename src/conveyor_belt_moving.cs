@@ -9,10 +9,10 @@ public class conveyor_belt_moving : MonoBehaviour
 
     void FixedUpdate()
     {
-        Vector2 t = (Vector2)this.transform.position;
+        Vector2 pos = this.transform.position;
         // Moves 0.02 units left per physics step, which is 1 unit per second at the default 0.02 s
         // step.
-        t.x -= 0.02f;
-        this.transform.position = t;
+        pos.x -= 0.02f;
+        this.transform.position = pos;
     }
 }

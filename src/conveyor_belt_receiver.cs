@@ -19,11 +19,11 @@ public class conveyor_belt_receiver : MonoBehaviour
         Debug.Log("eefwg");
         if (collision.gameObject.tag == "Conveyor")
         {
-            Vector2 t = collision.transform.position;
+            Vector2 pos = collision.transform.position;
             // Moves the conveyor piece 36 units right so the belt loops. The 36 has to match the
             // loop length.
-            t.x += 36;
-            collision.transform.position = t;
+            pos.x += 36;
+            collision.transform.position = pos;
         }
     }
 }

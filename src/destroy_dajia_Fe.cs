@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class destroy_dajia_Fe : MonoBehaviour
 {
-    private Vector4 temp;
+    private Vector4 sprite_color;
     public GameObject spr1;
     public GameObject spr2;
     public GameObject spr3;
@@ -18,17 +18,17 @@ public class destroy_dajia_Fe : MonoBehaviour
         Destroy(this.GetComponent<ai_dajia_Fe>());
 
 
-        temp = spr1.GetComponent<SpriteRenderer>().color;
+        sprite_color = spr1.GetComponent<SpriteRenderer>().color;
     }
 
     void FixedUpdate()
     {
         // Alpha drops 0.02 per step, so from 1 the object is removed after about 50 steps.
-        temp[3] = temp[3] - 0.02f;
-        spr1.GetComponent<SpriteRenderer>().color = temp;
-        spr2.GetComponent<SpriteRenderer>().color = temp;
-        spr3.GetComponent<SpriteRenderer>().color = temp;
-        if (temp[3] < 0.02f)
+        sprite_color[3] = sprite_color[3] - 0.02f;
+        spr1.GetComponent<SpriteRenderer>().color = sprite_color;
+        spr2.GetComponent<SpriteRenderer>().color = sprite_color;
+        spr3.GetComponent<SpriteRenderer>().color = sprite_color;
+        if (sprite_color[3] < 0.02f)
         {
             Destroy(this.gameObject);
         }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class destroy_dajia_mu : MonoBehaviour
 {
-    private Vector4 temp;
+    private Vector4 sprite_color;
     // Start is called before the first frame update
     void Start()
     {
@@ -10,15 +10,15 @@ public class destroy_dajia_mu : MonoBehaviour
         Destroy(this.GetComponent<Rigidbody2D>());
         Destroy(this.GetComponent<CircleCollider2D>());
         Destroy(this.GetComponent<ai_dajia_mu>());
-        temp = this.gameObject.GetComponent<SpriteRenderer>().color;
+        sprite_color = this.gameObject.GetComponent<SpriteRenderer>().color;
     }
 
     void FixedUpdate()
     {
         // Same 0.02 per step fade as the other enemies, about 50 steps from full.
-        temp[3] = temp[3] - 0.02f;
-        this.gameObject.GetComponent<SpriteRenderer>().color = temp;
-        if (temp[3] < 0.02f)
+        sprite_color[3] = sprite_color[3] - 0.02f;
+        this.gameObject.GetComponent<SpriteRenderer>().color = sprite_color;
+        if (sprite_color[3] < 0.02f)
         {
             Destroy(this.gameObject);
         }
