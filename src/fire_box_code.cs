@@ -14,11 +14,11 @@ public class fire_box_code : MonoBehaviour
     void Start()
     {
         o2_list = new List<GameObject>();
-        temp_i = 0;
+        start_sound_index = 0;
         for (int i = 0; i < 3; ++i)
         {
             // Loads clips "Sounds/fireStart0" to "fireStart2". There is one source per clip, so
-            // back-to-back starts overlap instead of cutting each other off; temp_i cycles through
+            // back-to-back starts overlap instead of cutting each other off; start_sound_index cycles through
             // them.
             sound_fireStart[i] = Resources.Load<AudioClip>("Sounds/fireStart" + System.Convert.ToString(i));
             soundAudioSource_fireStart[i] = gameObject.AddComponent<AudioSource>();
@@ -69,7 +69,7 @@ public class fire_box_code : MonoBehaviour
     AudioSource[] soundAudioSource_fireStart = new AudioSource[3];
     AudioSource soundAudioSource_fireContinued;
 
-    private int temp_i;
+    private int start_sound_index;
 
     void enable_sm()
     {
@@ -186,8 +186,8 @@ public class fire_box_code : MonoBehaviour
 
             mySetActive(m_small_fire, true);
 
-            soundAudioSource_fireStart[temp_i].Play();
-            temp_i = (temp_i + 1) % 3;
+            soundAudioSource_fireStart[start_sound_index].Play();
+            start_sound_index = (start_sound_index + 1) % 3;
             soundAudioSource_fireContinued.Play();
             // If O2 is already registered, the fire goes straight to its enlarged form.
             if (o2_flag)
@@ -213,8 +213,8 @@ public class fire_box_code : MonoBehaviour
             mySetActive(m_small_fire, false);
             mySetActive(m_big_fire, true);
 
-            soundAudioSource_fireStart[temp_i].Play();
-            temp_i = (temp_i + 1) % 3;
+            soundAudioSource_fireStart[start_sound_index].Play();
+            start_sound_index = (start_sound_index + 1) % 3;
             soundAudioSource_fireContinued.Play();
 
             if (o2_flag)
@@ -230,8 +230,8 @@ public class fire_box_code : MonoBehaviour
             mySetActive(m_small_fire, false);
             mySetActive(m_big_fire, true);
 
-            soundAudioSource_fireStart[temp_i].Play();
-            temp_i = (temp_i + 1) % 3;
+            soundAudioSource_fireStart[start_sound_index].Play();
+            start_sound_index = (start_sound_index + 1) % 3;
             if (o2_flag)
                 O2_enable_reaction();
         }
@@ -252,11 +252,11 @@ public class fire_box_code : MonoBehaviour
     bool o2_now_reaction_flag = false;
 
     List<GameObject> o2_list;
-    public void O2_enable(GameObject x)
+    public void O2_enable(GameObject o2_cloud)
     {
         // Duplicates are ignored. The visual change happens in the next Update, not here.
-        if (o2_list.IndexOf(x) < 0)
-            o2_list.Add(x);
+        if (o2_list.IndexOf(o2_cloud) < 0)
+            o2_list.Add(o2_cloud);
 
         o2_flag = true;
     }
@@ -285,7 +285,7 @@ public class fire_box_code : MonoBehaviour
         // inactive entries are pruned, walking backwards so RemoveAt does not skip an element.
         if (o2_flag && o2_list.Count > 0)
         {
-            bool flag = true;
+            bool no_o2_near = true;
             for (int i = o2_list.Count - 1; i >= 0; --i)
             {
                 if (o2_list[i] == null)
@@ -300,9 +300,9 @@ public class fire_box_code : MonoBehaviour
                 }
 
                 if ((m_player.transform.position - o2_list[i].transform.position).magnitude < 5.0f)
-                    flag = false;
+                    no_o2_near = false;
             }
-            if (flag)
+            if (no_o2_near)
             {
                 o2_list.Clear();
                 O2_disable();
@@ -334,8 +334,8 @@ public class fire_box_code : MonoBehaviour
             mySetActive(m_superbig_fire, false);
 
 
-            soundAudioSource_fireStart[temp_i].Play();
-            temp_i = (temp_i + 1) % 3;
+            soundAudioSource_fireStart[start_sound_index].Play();
+            start_sound_index = (start_sound_index + 1) % 3;
         }
         if (fire_state == 2)
         {
@@ -355,8 +355,8 @@ public class fire_box_code : MonoBehaviour
             mySetActive(m_big_fire, false);
             mySetActive(m_superbig_fire, true);
 
-            soundAudioSource_fireStart[temp_i].Play();
-            temp_i = (temp_i + 1) % 3;
+            soundAudioSource_fireStart[start_sound_index].Play();
+            start_sound_index = (start_sound_index + 1) % 3;
         }
 
     }

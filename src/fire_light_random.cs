@@ -32,7 +32,7 @@ public class fire_light_random : MonoBehaviour
     {
         zgrk_num = 3;
     }
-    float counter = 0;
+    float flicker_offset = 0;
     void FixedUpdate()
     {
         if (zgrk_num == 1)
@@ -75,7 +75,7 @@ public class fire_light_random : MonoBehaviour
                     // The offset goes from 0 to randomA in 20 steps and back. For example, randomA
                     // 0.05 moves 0.0025 per step.
                     randomA = Random.Range(-0.1f, 0.1f);
-                    counter = 0;
+                    flicker_offset = 0;
                     stage_flag = false;
                 }
 
@@ -87,20 +87,20 @@ public class fire_light_random : MonoBehaviour
                 {
                     if (!stage_flag)
                     {
-                        if (counter < randomA)
+                        if (flicker_offset < randomA)
                         {
-                            counter += randomA / 20.0f;
-                            l2d.Intensity = m_Intensity + counter;
+                            flicker_offset += randomA / 20.0f;
+                            l2d.Intensity = m_Intensity + flicker_offset;
                         }
                         else
                             stage_flag = true;
                     }
                     else
                     {
-                        if (counter > 0)
+                        if (flicker_offset > 0)
                         {
-                            counter -= randomA / 20.0f;
-                            l2d.Intensity = m_Intensity + counter;
+                            flicker_offset -= randomA / 20.0f;
+                            l2d.Intensity = m_Intensity + flicker_offset;
                         }
                         else
                             raodong_flag = false;
@@ -109,24 +109,24 @@ public class fire_light_random : MonoBehaviour
                 }
                 else
                 {
-                    // Negative mirror: counter falls to randomA, then subtracting the negative
+                    // Negative mirror: flicker_offset falls to randomA, then subtracting the negative
                     // step climbs back to 0.
                     if (!stage_flag)
                     {
-                        if (counter > randomA)
+                        if (flicker_offset > randomA)
                         {
-                            counter += randomA / 20.0f;
-                            l2d.Intensity = m_Intensity + counter;
+                            flicker_offset += randomA / 20.0f;
+                            l2d.Intensity = m_Intensity + flicker_offset;
                         }
                         else
                             stage_flag = true;
                     }
                     else
                     {
-                        if (counter < 0)
+                        if (flicker_offset < 0)
                         {
-                            counter -= randomA / 20.0f;
-                            l2d.Intensity = m_Intensity + counter;
+                            flicker_offset -= randomA / 20.0f;
+                            l2d.Intensity = m_Intensity + flicker_offset;
                         }
                         else
                             raodong_flag = false;

@@ -28,10 +28,10 @@ public class fire_selfkill : MonoBehaviour
         {
             // Needs at least two AudioSources here; the second fades by 0.01 per step.
             gameObject.GetComponents<AudioSource>()[1].volume -= 0.01f;
-            foreach (var xx in x)
+            foreach (var fire_part in x)
             {
-                if (xx.GetComponent<Light2D>() != null && xx.GetComponent<Light2D>().Intensity > 0.02)
-                    xx.GetComponent<Light2D>().Intensity -= 0.02f;
+                if (fire_part.GetComponent<Light2D>() != null && fire_part.GetComponent<Light2D>().Intensity > 0.02)
+                    fire_part.GetComponent<Light2D>().Intensity -= 0.02f;
             }
             return;
         }
@@ -39,19 +39,19 @@ public class fire_selfkill : MonoBehaviour
         count++;
         if (count < 30)
         {
-            foreach (var xx in x)
+            foreach (var fire_part in x)
             {
-                if (xx.GetComponent<Light2D>() != null)
-                    xx.GetComponent<Light2D>().Intensity = (4.0f / 150.0f) * count;
+                if (fire_part.GetComponent<Light2D>() != null)
+                    fire_part.GetComponent<Light2D>().Intensity = (4.0f / 150.0f) * count;
             }
         }
         if (count > 200)
         {
             final_flag = true;
-            foreach (var xx in x)
+            foreach (var fire_part in x)
             {
 
-                xx.GetComponent<ParticleSystem>().Stop();
+                fire_part.GetComponent<ParticleSystem>().Stop();
                 Invoke("destroyParent", 2.0f);
             }
         }

@@ -27,17 +27,17 @@ public class gas_code : MonoBehaviour
 
     List<GameObject> o2_list;
 
-    Color temp;
+    Color text_color;
     void Start()
     {
         o2_list = new List<GameObject>();
         // texts needs at least one element; its colour is used for every letter.
-        temp = texts[0].GetComponent<TextMesh>().color;
+        text_color = texts[0].GetComponent<TextMesh>().color;
         grow_flag = true;
-        foreach (var t in texts)
+        foreach (var letter in texts)
         {
-            t.GetComponent<MeshRenderer>().sortingLayerName = "up_player";
-            t.GetComponent<MeshRenderer>().sortingOrder = 1;
+            letter.GetComponent<MeshRenderer>().sortingLayerName = "up_player";
+            letter.GetComponent<MeshRenderer>().sortingOrder = 1;
         }
     }
 
@@ -65,14 +65,14 @@ public class gas_code : MonoBehaviour
         if (grow_flag)
         {
             // Alpha rises 0.0015 per step, about 434 steps from 0 to 0.65.
-            temp[3] += 0.0015f;
-            foreach (var t in texts)
+            text_color[3] += 0.0015f;
+            foreach (var letter in texts)
             {
-                if (t == null)
+                if (letter == null)
                     continue;
-                t.GetComponent<TextMesh>().color = temp;
+                letter.GetComponent<TextMesh>().color = text_color;
             }
-            if (temp[3] > 0.65)
+            if (text_color[3] > 0.65)
                 grow_flag = false;
 
         }
@@ -92,15 +92,15 @@ public class gas_code : MonoBehaviour
         }
         if (kie_flag)
         {
-            temp[3] -= 0.0025f;
-            foreach (var t in texts)
+            text_color[3] -= 0.0025f;
+            foreach (var letter in texts)
             {
-                if (t == null)
+                if (letter == null)
                     continue;
-                t.GetComponent<TextMesh>().color = temp;
+                letter.GetComponent<TextMesh>().color = text_color;
             }
             // After ignition normal_end_flag is false, so a burnt cloud is never destroyed here.
-            if (temp[3] <= 0 && normal_end_flag)
+            if (text_color[3] <= 0 && normal_end_flag)
             {
                 Destroy(gameObject);
             }
@@ -114,10 +114,10 @@ public class gas_code : MonoBehaviour
         {
             if (gasName == "H2" || gasName == "CH")
             {
-                var temp_gas_code = collision.gameObject.GetComponent<gas_code>();
-                if (temp_gas_code != null)
+                var other_gas_code = collision.gameObject.GetComponent<gas_code>();
+                if (other_gas_code != null)
                 {
-                    if (temp_gas_code.gasName == "O2")
+                    if (other_gas_code.gasName == "O2")
                     {
                         if (o2_list.IndexOf(collision.gameObject) < 0)
                             o2_list.Add(collision.gameObject);
@@ -141,7 +141,7 @@ public class gas_code : MonoBehaviour
         // distance check here.
         if (boomable_flag && o2_list.Count > 0)
         {
-            bool flag = true;
+            bool no_o2_left = true;
             for (int i = o2_list.Count - 1; i >= 0; --i)
             {
                 if (o2_list[i] == null)
@@ -155,9 +155,9 @@ public class gas_code : MonoBehaviour
                     continue;
                 }
 
-                flag = false;
+                no_o2_left = false;
             }
-            if (flag)
+            if (no_o2_left)
             {
                 o2_list.Clear();
                 boomable_flag = false;

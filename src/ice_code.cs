@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class ice_code : MonoBehaviour
 {
-    Vector4 temp;
+    Vector4 sprite_color;
     // Start is called before the first frame update
     void Start()
     {
         // The colour is stored as a Vector4, so indices 0 to 3 are r, g, b, a.
-        temp = gameObject.GetComponent<SpriteRenderer>().color;
+        sprite_color = gameObject.GetComponent<SpriteRenderer>().color;
     }
 
     bool ran_flag = false;
@@ -15,18 +15,18 @@ public class ice_code : MonoBehaviour
     {
         // Alpha always drops 0.005 per step, about 196 steps from 1 to below 0.02. When melting,
         // green falls 0.03 per step; once green reaches 0, red and alpha fall too.
-        temp[3] -= 0.005f;
+        sprite_color[3] -= 0.005f;
         if(ran_flag)
         {
-            temp[1] -= 0.03f;
-            if(temp[1] <= 0)
+            sprite_color[1] -= 0.03f;
+            if(sprite_color[1] <= 0)
             {
-                temp[0] -= 0.03f;
-                temp[3] -= 0.03f;
+                sprite_color[0] -= 0.03f;
+                sprite_color[3] -= 0.03f;
             }
         }
-        gameObject.GetComponent<SpriteRenderer>().color = temp;
-        if (temp[3] < 0.02f)
+        gameObject.GetComponent<SpriteRenderer>().color = sprite_color;
+        if (sprite_color[3] < 0.02f)
         {
             Destroy(gameObject);
         }

@@ -10,11 +10,11 @@ public class init_click_button25 : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        foreach(GameObject g in to_ini_list)
+        foreach(GameObject to_ini in to_ini_list)
         {
             // Character is the first letter of each object's name; empty names throw.
-            g.GetComponent<click_button25>().button_char = (g.name)[0];
-            g.GetComponent<click_button25>().kanji_press_control = kanji_press_control;
+            to_ini.GetComponent<click_button25>().button_char = (to_ini.name)[0];
+            to_ini.GetComponent<click_button25>().kanji_press_control = kanji_press_control;
         }
     }
 }

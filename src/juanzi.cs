@@ -15,10 +15,10 @@ public class juanzi : MonoBehaviour
         custom_daan = new(){false,false,false,false,false};
     }
 
-    public void set(int x, bool a)
+    public void set(int ti_num, bool ti_bool)
     {
-        // x must be 0 to 4, or the list indexer throws.
-        custom_daan[x]=a;
+        // ti_num must be 0 to 4, or the list indexer throws.
+        custom_daan[ti_num]=ti_bool;
     }
 
     public bool check()

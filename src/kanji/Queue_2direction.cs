@@ -17,14 +17,14 @@ namespace kanji
             this.max_num = max_num;
         }
 
-        public void Enqueue(int x)
+        public void Enqueue(int code)
         {
             // Full: the oldest code, at the front, makes room.
             while (m_list.Count > 0 && m_list.Count >= max_num)
             {
                 m_list.RemoveAt(0);
             }
-            m_list.Add(x);
+            m_list.Add(code);
         }
 
         /// <summary>
