@@ -74,15 +74,15 @@ namespace kanji {
             // This loops over ui_char rather than over the dictionaries themselves. That lets the
             // values be reassigned during the loop without invalidating an enumerator. It also
             // means every char in ui_char must be a key in both page dictionaries.
-            foreach (char x in ui_char)
+            foreach (char slot_key in ui_char)
             {
-                if (original_picked_kanji_list.Exists(t => t == ui_page1_dic[x]) == false)
+                if (original_picked_kanji_list.Exists(picked => picked == ui_page1_dic[slot_key]) == false)
                 {
-                    ui_page1_dic[x] = (int)-1;
+                    ui_page1_dic[slot_key] = -1;
                 }
-                if (original_picked_kanji_list.Exists(t => t == ui_page2_dic[x]) == false)
+                if (original_picked_kanji_list.Exists(picked => picked == ui_page2_dic[slot_key]) == false)
                 {
-                    ui_page2_dic[x] = (int)-1;
+                    ui_page2_dic[slot_key] = -1;
                 }
             }
         }

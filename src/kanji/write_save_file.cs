@@ -126,17 +126,17 @@ namespace kanji
 
             this_save_data.picked_kanji_list = new System.Collections.Generic.List<int>();
             // These are fixed character codes, kept as ints like picked_kanji_list elsewhere.
-            this_save_data.picked_kanji_list.Add(27700);
-            this_save_data.picked_kanji_list.Add(26408);
-            this_save_data.picked_kanji_list.Add(21453);
-            this_save_data.picked_kanji_list.Add(28779);
-            this_save_data.picked_kanji_list.Add(20064);
-            this_save_data.picked_kanji_list.Add(37329);
-            this_save_data.picked_kanji_list.Add(22833);
-            this_save_data.picked_kanji_list.Add(32650);
-            this_save_data.picked_kanji_list.Add(27668);
-            this_save_data.picked_kanji_list.Add(24032);
-            this_save_data.picked_kanji_list.Add(36173);
+            this_save_data.picked_kanji_list.Add(dictionary_unicode.水);
+            this_save_data.picked_kanji_list.Add(dictionary_unicode.木);
+            this_save_data.picked_kanji_list.Add(dictionary_unicode.反);
+            this_save_data.picked_kanji_list.Add(dictionary_unicode.火);
+            this_save_data.picked_kanji_list.Add(dictionary_unicode.习);
+            this_save_data.picked_kanji_list.Add(dictionary_unicode.金);
+            this_save_data.picked_kanji_list.Add(dictionary_unicode.失);
+            this_save_data.picked_kanji_list.Add(dictionary_unicode.羊);
+            this_save_data.picked_kanji_list.Add(dictionary_unicode.气);
+            this_save_data.picked_kanji_list.Add(dictionary_unicode.巠);
+            this_save_data.picked_kanji_list.Add(dictionary_unicode.赍);
             this_save_data.newest_chapter = 2;
             this_save_data.newest_session = 4;
             this_save_data.stage_in_the_session = 0;
