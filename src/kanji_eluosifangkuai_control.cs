@@ -132,45 +132,45 @@ public class kanji_eluosifangkuai_control : MonoBehaviour
     }
 
     // 各等级分数
-    int score_of_level(int x)
+    int score_of_level(int level)
     {
-        if (x == 1)
+        if (level == 1)
         {
             return 10;
         }
 
-        if (x == 2)
+        if (level == 2)
         {
             return 25;
         }
 
-        if (x == 3)
+        if (level == 3)
         {
             return 45;
         }
 
-        if (x == 4)
+        if (level == 4)
         {
             return 70;
         }
 
-        if (x == 5)
+        if (level == 5)
         {
             return 100;
         }
 
-        if (x == 6)
+        if (level == 6)
         {
             return 135;
         }
         
-        if (x == 7)
+        if (level == 7)
         {
             return 175;
         }
 
         // Above level 7 the score grows linearly, so level 8 gives 200.
-        return 25 * x;
+        return 25 * level;
     }
 
     #endregion
@@ -400,9 +400,9 @@ public class kanji_eluosifangkuai_control : MonoBehaviour
         }
         else
         {
-            for (int x = deleteStart[1]; x <= deleteEnd[1]; x++)
+            for (int y = deleteStart[1]; y <= deleteEnd[1]; y++)
             {
-                Destroy(gameobject_array[deleteEnd[0], x]);
+                Destroy(gameobject_array[deleteEnd[0], y]);
             }
             
             check_kill_y();
@@ -412,9 +412,7 @@ public class kanji_eluosifangkuai_control : MonoBehaviour
     // 执行下落函数
     void change_position_when_fall()
     {
-        Vector3 tempPosition = get_position(fallPosition);
-        
-        gameobject_array[fallPosition[0], fallPosition[1]+1].GetComponent<smooth_move>().SetTarget(tempPosition);
+        gameobject_array[fallPosition[0], fallPosition[1]+1].GetComponent<smooth_move>().SetTarget(get_position(fallPosition));
         
         gameobject_array[fallPosition[0], fallPosition[1]] =
             gameobject_array[fallPosition[0], fallPosition[1]+1];
@@ -446,12 +444,12 @@ public class kanji_eluosifangkuai_control : MonoBehaviour
                     level_array[i + 1, j] = level_array[i + 1, j] + level_array[i, j] + 1;
                     level_array[i, j] = -1;
 
-                    GameObject temp = (GameObject)Instantiate(Resources.Load("Prefabs/white_score"));
+                    GameObject score_popup = (GameObject)Instantiate(Resources.Load("Prefabs/white_score"));
 
                     // 更改显示为汉字得到分
-                    temp.GetComponent<TextMesh>().text = "+" + score_of_level(level_array[i + 1, j]);
+                    score_popup.GetComponent<TextMesh>().text = "+" + score_of_level(level_array[i + 1, j]);
                     // 再次，传进来的int_position，虽然[0]是最大的x-1，但之前加过了，所以还是右边那个
-                    temp.transform.position = get_position(new Vector2Int(i + 1, j + 1));
+                    score_popup.transform.position = get_position(new Vector2Int(i + 1, j + 1));
 
                     // 分数变化
                     score += score_of_level(level_array[i + 1, j]);
@@ -511,12 +509,12 @@ public class kanji_eluosifangkuai_control : MonoBehaviour
                     level_array[i, j] = level_array[i, j+1] + level_array[i, j] + 1;
                     level_array[i, j+1] = -1;
 
-                    GameObject temp = (GameObject)Instantiate(Resources.Load("Prefabs/white_score"));
+                    GameObject score_popup = (GameObject)Instantiate(Resources.Load("Prefabs/white_score"));
 
                     // 更改显示为汉字得到分
-                    temp.GetComponent<TextMesh>().text = "+" + score_of_level(level_array[i, j]);
+                    score_popup.GetComponent<TextMesh>().text = "+" + score_of_level(level_array[i, j]);
                     // 再次，传进来的int_position，虽然[0]是最大的y-1，但之前加过了，所以还是右边那个
-                    temp.transform.position = get_position(new Vector2Int(i, j + 1));
+                    score_popup.transform.position = get_position(new Vector2Int(i, j + 1));
 
                     // 分数变化
                     score += score_of_level(level_array[i, j]);
@@ -585,20 +583,20 @@ public class kanji_eluosifangkuai_control : MonoBehaviour
                     // 消除！
                     deleteStart = new Vector2Int(i, j);
                     deleteEnd = new Vector2Int(tempi - 1, j);
-                    for (int tempj = i; tempj <= tempi - 1; tempj++)
+                    for (int index = i; index <= tempi - 1; index++)
                     {
-                        gameobject_array[tempj, j].GetComponent<TextMesh>().color = new Color(0.53f, 0, 0, 1);
+                        gameobject_array[index, j].GetComponent<TextMesh>().color = new Color(0.53f, 0, 0, 1);
                         
-                        score += score_of_level(level_array[tempj, j]);
+                        score += score_of_level(level_array[index, j]);
                         
-                        GameObject temp = (GameObject)Instantiate(Resources.Load("Prefabs/red_score"));
+                        GameObject score_popup = (GameObject)Instantiate(Resources.Load("Prefabs/red_score"));
                         
-                        temp.GetComponent<TextMesh>().text = "+" + score_of_level(level_array[tempj, j]);
-                        temp.transform.position = get_position(new Vector2Int(tempj, j+1));
+                        score_popup.GetComponent<TextMesh>().text = "+" + score_of_level(level_array[index, j]);
+                        score_popup.transform.position = get_position(new Vector2Int(index, j+1));
 
                         // 一定要改回来，否则下次调用check_kill_x还是会访问到
-                        int_array[tempj, j] = -1;
-                        level_array[tempj, j] = -1;
+                        int_array[index, j] = -1;
+                        level_array[index, j] = -1;
                     }
 
                     // 音效
@@ -664,10 +662,10 @@ public class kanji_eluosifangkuai_control : MonoBehaviour
                         
                         score += score_of_level(level_array[i, index]);
                         
-                        GameObject temp = (GameObject)Instantiate(Resources.Load("Prefabs/red_score"));
+                        GameObject score_popup = (GameObject)Instantiate(Resources.Load("Prefabs/red_score"));
                         
-                        temp.GetComponent<TextMesh>().text = "+" + score_of_level(level_array[i, index]);
-                        temp.transform.position = get_position(new Vector2Int(i, index+1));
+                        score_popup.GetComponent<TextMesh>().text = "+" + score_of_level(level_array[i, index]);
+                        score_popup.transform.position = get_position(new Vector2Int(i, index+1));
 
                         // 一定要改回来，否则下次调用check_kill_y还是会访问到
                         int_array[i, index] = -1;

@@ -128,13 +128,13 @@ public class kanji_enter : MonoBehaviour
     }
     
     // 切换事件，触发importEvent执行
-    void reactionForButtonClickEvent(char x)
+    void reactionForButtonClickEvent(char button_char)
     {
         if (!trigger_flag) return;
         
 
         // A result of 0 or less means these characters do not combine, and nothing happens.
-        int resultInt = kanji.dictionary_unicode.get_kanji(kanji.dictionary_unicode.ui_dic[x], kanji_unicode);
+        int resultInt = kanji.dictionary_unicode.get_kanji(kanji.dictionary_unicode.ui_dic[button_char], kanji_unicode);
 
         if (resultInt > 0)
         {

@@ -112,7 +112,7 @@ public class kanji_enter25 : MonoBehaviour
         m_canv_sp.SetActive(true);
     }
 
-    void reactionForButtonClickEvent(char x)
+    void reactionForButtonClickEvent(char button_char)
     {
         if(!trigger_flag)
         {
@@ -120,17 +120,17 @@ public class kanji_enter25 : MonoBehaviour
         }
         // The button character is resolved through ui_dic, not ui_dic25 as in the pickup and press
         // code.
-        int new_kanji_ =kanji.dictionary_unicode.get_kanji(
-            kanji.dictionary_unicode.ui_dic[x], kanji_unicode);
-        if(new_kanji_>0)
+        int new_kanji =kanji.dictionary_unicode.get_kanji(
+            kanji.dictionary_unicode.ui_dic[button_char], kanji_unicode);
+        if(new_kanji>0)
         {
             // Only this check guards the teleport; dc.new_game and the timers below run after it.
             if (player_gameobj == null)
                 return;
             player_gameobj.transform.position = new Vector3(-17.3f, -2.5f, 0f);
             m_canv.SetActive(false);
-            gameObject.GetComponent<TextMesh>().text = kanji.dictionary_unicode.int_to_string_dic[new_kanji_];
-            kanji_unicode = new_kanji_;
+            gameObject.GetComponent<TextMesh>().text = kanji.dictionary_unicode.int_to_string_dic[new_kanji];
+            kanji_unicode = new_kanji;
             kanji.dictionary_unicode.environment_kanji = kanji_unicode;
             dc.new_game();
             // The order matters: environment_kanji is updated now, late_environment_kanji only

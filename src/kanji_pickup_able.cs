@@ -45,14 +45,14 @@ public class kanji_pickup_able : MonoBehaviour
         else
         {
             // Spawned at this object's screen position under parent.
-            GameObject g = Instantiate(m_kanji_text, Camera.main.WorldToScreenPoint(transform.position), Quaternion.identity, parent);
-            g.GetComponent<UnityEngine.UI.Text>().text = kanji.dictionary_unicode.int_to_string_dic[kanji_unicode];
-            AudioSource music3 = g.AddComponent<AudioSource>();
-            music3.clip = Resources.Load<AudioClip>("Sounds/pick");
-            music3.playOnAwake = false;
-            music3.volume = 0.5f;
-            music3.Play();
-            g.AddComponent<kanji_pickup_anime>();
+            GameObject new_kanji = Instantiate(m_kanji_text, Camera.main.WorldToScreenPoint(transform.position), Quaternion.identity, parent);
+            new_kanji.GetComponent<UnityEngine.UI.Text>().text = kanji.dictionary_unicode.int_to_string_dic[kanji_unicode];
+            AudioSource pick_audio = new_kanji.AddComponent<AudioSource>();
+            pick_audio.clip = Resources.Load<AudioClip>("Sounds/pick");
+            pick_audio.playOnAwake = false;
+            pick_audio.volume = 0.5f;
+            pick_audio.Play();
+            new_kanji.AddComponent<kanji_pickup_anime>();
 
             //找一个空位置给这个kanji
             foreach (char c in kanji.dictionary_unicode.ui_char)
@@ -61,10 +61,10 @@ public class kanji_pickup_able : MonoBehaviour
                 {
                     kanji.dictionary_unicode.ui_dic[c] = kanji_unicode;
                     target_position = c;
-                    g.AddComponent<click_button>();
-                    g.GetComponent<click_button>().kanji_press_control = kanji_press_control;
-                    g.GetComponent<click_button>().button_char = c;
-                    kanji_press_control.GetComponent<kanji_press_anime>().add_to_uiKanjiList(g);
+                    new_kanji.AddComponent<click_button>();
+                    new_kanji.GetComponent<click_button>().kanji_press_control = kanji_press_control;
+                    new_kanji.GetComponent<click_button>().button_char = c;
+                    kanji_press_control.GetComponent<kanji_press_anime>().add_to_uiKanjiList(new_kanji);
                     break;
                 }
             }
@@ -100,7 +100,7 @@ public class kanji_pickup_able : MonoBehaviour
             // Recording it makes later loads and repeated contacts only destroy the pickup.
             kanji.dictionary_unicode.picked_kanji_list.Add(kanji_unicode);
             // Receives 'P' when no visible slot was free.
-            g.GetComponent<kanji_pickup_anime>().start_anime(target_position);
+            new_kanji.GetComponent<kanji_pickup_anime>().start_anime(target_position);
 
 
             Destroy(gameObject);

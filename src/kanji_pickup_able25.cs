@@ -17,12 +17,12 @@ public class kanji_pickup_able25 : MonoBehaviour
     {
         if (other.gameObject.tag != "Player")
             return;
-        foreach(char x in kanji.dictionary_unicode.ui_char)
+        foreach(char slot_char in kanji.dictionary_unicode.ui_char)
         {
             // 找到空格
-            if(kanji.dictionary_unicode.ui_dic25[x]<0)
+            if(kanji.dictionary_unicode.ui_dic25[slot_char]<0)
             {
-                target_position = x;
+                target_position = slot_char;
                 break;
             }
         }

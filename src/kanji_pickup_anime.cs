@@ -23,9 +23,9 @@ public class kanji_pickup_anime : MonoBehaviour
     {
     }
 
-    public void start_anime(char x)
+    public void start_anime(char slot_char)
     {
-        target_char = x;
+        target_char = slot_char;
 
         frames_start = 0f;
         frames_end = 200f;
@@ -35,7 +35,7 @@ public class kanji_pickup_anime : MonoBehaviour
         original_size = this.gameObject.GetComponent<Text>().fontSize;
         original_anchoredPosition = m_rect_transform.anchoredPosition;
 
-        if (x == 'P')
+        if (slot_char == 'P')
         {
             this.target_size = 0;
         }
@@ -45,7 +45,7 @@ public class kanji_pickup_anime : MonoBehaviour
         }
         target_size_in_the_frame = original_size;
 
-        target_anchoredPosition = kanji.dictionary_unicode.GetKanjiPosition(x);
+        target_anchoredPosition = kanji.dictionary_unicode.GetKanjiPosition(slot_char);
 
         // Per-step deltas; with original size 40 and target 0 over 200 frames, each step subtracts
         // 0.2 from the float size.

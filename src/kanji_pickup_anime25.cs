@@ -9,12 +9,12 @@ public class kanji_pickup_anime25 : MonoBehaviour
     Vector2 a_step_anchoredPosition;
 
     /// <summary>
-    /// Moves the text from its spawn point to the slot position for char x over 100 fixed steps;
+    /// Moves the text from its spawn point to the slot position for slot_char over 100 fixed steps;
     /// the font size target equals the start, so the size step is 0.
     /// </summary>
-    public void start_anime(char x)
+    public void start_anime(char slot_char)
     {
-        target_char = x;
+        target_char = slot_char;
 
         frames_start = 0;
         frames_end = 100;
@@ -26,7 +26,7 @@ public class kanji_pickup_anime25 : MonoBehaviour
 
         target_size = original_size;
         target_size_in_the_frame = original_size;
-        target_anchoredPosition =kanji.dictionary_unicode.GetKanjiPosition(x);
+        target_anchoredPosition =kanji.dictionary_unicode.GetKanjiPosition(slot_char);
 
         // Integer division of equal sizes gives 0, so the font size never changes.
         a_step_size = (target_size- original_size) / (frames_end - frames_start);
