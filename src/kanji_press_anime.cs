@@ -117,9 +117,9 @@ public class kanji_press_anime : MonoBehaviour
         }
     }
 
-    public void add_to_uiKanjiList(GameObject x)
+    public void add_to_uiKanjiList(GameObject kanji_obj)
     {
-        this.ui_kanji_list.Add(x);
+        this.ui_kanji_list.Add(kanji_obj);
     }
 
     public void ForceDestroy()
@@ -155,11 +155,11 @@ public class kanji_press_anime : MonoBehaviour
             }
         }//ix==0 指的是刷新
 
-        foreach (GameObject gnmd in this.ui_kanji_list)
+        foreach (GameObject obj in this.ui_kanji_list)
         {
-            if (gnmd != null)
+            if (obj != null)
             {
-                Destroy(gnmd);
+                Destroy(obj);
             }
         }
         this.ui_kanji_list.Clear();
@@ -226,17 +226,17 @@ public class kanji_press_anime : MonoBehaviour
             kanji_exist_flag = false;
             counter = 0;
 
-            foreach (GameObject gnmd in kanji_list)
+            foreach (GameObject obj in kanji_list)
             {
-                Destroy(gnmd);
+                Destroy(obj);
             }
-            foreach (GameObject gnmd in tianzige_list)
+            foreach (GameObject obj in tianzige_list)
             {
-                Destroy(gnmd);
+                Destroy(obj);
             }
-            foreach (GameObject gnmd in mask_list)
+            foreach (GameObject obj in mask_list)
             {
-                Destroy(gnmd);
+                Destroy(obj);
             }
             kanji_list.Clear();
             tianzige_list.Clear();
@@ -257,7 +257,7 @@ public class kanji_press_anime : MonoBehaviour
         }
         else
         {
-            temp_point.x -= ((int)(m_queue.Length() - 1) / 2) * a_step;
+            temp_point.x -= ((m_queue.Length() - 1) / 2) * a_step;
         }
 
         for (int i = 0; i < m_queue.Length(); i++)
@@ -288,17 +288,17 @@ public class kanji_press_anime : MonoBehaviour
             // Resetting counter keeps the row on screen for 100 more fixed steps after each press.
             counter = 0;
 
-            foreach (GameObject gnmd in kanji_list)
+            foreach (GameObject obj in kanji_list)
             {
-                Destroy(gnmd);
+                Destroy(obj);
             }
-            foreach (GameObject gnmd in tianzige_list)
+            foreach (GameObject obj in tianzige_list)
             {
-                Destroy(gnmd);
+                Destroy(obj);
             }
-            foreach (GameObject gnmd in mask_list)
+            foreach (GameObject obj in mask_list)
             {
-                Destroy(gnmd);
+                Destroy(obj);
             }
             kanji_list.Clear();
             tianzige_list.Clear();
@@ -345,7 +345,7 @@ public class kanji_press_anime : MonoBehaviour
             soundAudioSource[Random.Range(0, 2)].Play();
         }
 
-        bool flag = false;
+        bool environment_merged_flag = false;
 
         // A combination with the environment character is tried first; the queue rules below run
         // only if it fails.
@@ -355,7 +355,7 @@ public class kanji_press_anime : MonoBehaviour
 
             if (new_kanji > 0)
             {
-                flag = true;
+                environment_merged_flag = true;
 
                 kanji_other_real_reaction(new_kanji);
 
@@ -373,7 +373,7 @@ public class kanji_press_anime : MonoBehaviour
             }
         }
 
-        if (!flag)
+        if (!environment_merged_flag)
         {
             //队列最后再插入一个ui_kanji
             int new_kanji = kanji.dictionary_unicode.get_kanji(m_queue.ReadLast(), m_queue.ReadSecondLast(), kanji.dictionary_unicode.ui_dic[m_button_char]);

@@ -65,13 +65,13 @@ public class kanji_press_anime25 : MonoBehaviour
 
     }
     /// <summary>
-    /// Subtracts from health before the check, so zero or negative x still changes xueliang but
+    /// Subtracts from health before the check, so zero or negative damage still changes xueliang but
     /// skips the bar update.
     /// </summary>
-    public void player_diaoxue(int x)
+    public void player_diaoxue(int damage)
     {
-        xueliang -= x;
-        if(x<=0)
+        xueliang -= damage;
+        if(damage<=0)
         {
             end_dajia();
             return;
@@ -95,9 +95,9 @@ public class kanji_press_anime25 : MonoBehaviour
         update_xueliang_flag = true;
     }
 
-    public void player_jiaxue(int x)
+    public void player_jiaxue(int heal)
     {
-        xueliang += x;
+        xueliang += heal;
         if (xueliang < 250)
         {
             xuetiao_green.color = new Color(1, 0, 0, 0.5f);
@@ -115,17 +115,17 @@ public class kanji_press_anime25 : MonoBehaviour
         update_xueliang_flag = true;
     }
 
-    public void add_to_uiKanjiList(GameObject x,char c)
+    public void add_to_uiKanjiList(GameObject kanji_obj,char c)
     {
-        ui_kanji_dic[c]=x;
+        ui_kanji_dic[c]=kanji_obj;
     }
 
     void random_new_dajia()
     {
-        int integer=Random.Range(0, dajia_string.Count);
+        int dajia_index=Random.Range(0, dajia_string.Count);
         // Prefab path is "Prefabs/dajia_" plus one of dajia_string, so each name needs a matching
         // prefab with xuetiao_controler.
-        GameObject obj=(GameObject)Instantiate(Resources.Load("Prefabs/dajia_"+dajia_string[integer]));
+        GameObject obj=(GameObject)Instantiate(Resources.Load("Prefabs/dajia_"+dajia_string[dajia_index]));
         obj.transform.position = new Vector3(-9.49f, 5.38f, 0f);
         obj.GetComponent<xuetiao_controler>().kanji_text = m_kanji;
         obj.GetComponent<xuetiao_controler>().parent = transform.parent;
@@ -176,26 +176,26 @@ public class kanji_press_anime25 : MonoBehaviour
         {
             if(x==20912)
             {
-                GameObject obj = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/zs_ice"));
+                GameObject obj = Instantiate((GameObject)Resources.Load("Prefabs/zs_ice"));
                 obj.transform.position = m_player.transform.position;
             }
             else if (x == 26495)
             {
                 // 木
-                GameObject obj = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/plank2"));
+                GameObject obj = Instantiate((GameObject)Resources.Load("Prefabs/plank2"));
                 obj.transform.position = m_player.transform.position;
                 obj.GetComponent<Rigidbody2D>().AddForce(new Vector2(50, 0));
 
             }
             else if (x == 26519)
             {
-                GameObject obj = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/lin"));
+                GameObject obj = Instantiate((GameObject)Resources.Load("Prefabs/lin"));
                 obj.transform.position = m_player.transform.position + new Vector3(0,2.5f,0f);
                 obj.GetComponent<Rigidbody2D>().AddForce(new Vector2(0, 10));
             }
             else if (x == 26862)
             {
-                GameObject obj = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/sen"));
+                GameObject obj = Instantiate((GameObject)Resources.Load("Prefabs/sen"));
                 obj.transform.position = m_player.transform.position + new Vector3(0, 2.5f, 0f);
                 obj.GetComponent<Rigidbody2D>().AddForce(new Vector2(0, 10));
             }
@@ -238,7 +238,7 @@ public class kanji_press_anime25 : MonoBehaviour
             {
                 // 铁
 
-                GameObject obj = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/Fe"));
+                GameObject obj = Instantiate((GameObject)Resources.Load("Prefabs/Fe"));
                 // Offset ahead of the player by a tenth of horizontal velocity, for example a
                 // velocity of 5 puts it 0.5 units ahead.
                 obj.transform.position = m_player.transform.position + 
@@ -248,18 +248,18 @@ public class kanji_press_anime25 : MonoBehaviour
             else if (x == 27687)
             {
                 // 氧
-                GameObject obj = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/O2"));
+                GameObject obj = Instantiate((GameObject)Resources.Load("Prefabs/O2"));
                 obj.transform.position = m_player.transform.position;
             }
             else if (x == 27682)
             {
                 // 氢
-                GameObject obj = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/H2"));
+                GameObject obj = Instantiate((GameObject)Resources.Load("Prefabs/H2"));
                 obj.transform.position = m_player.transform.position;
             }
             else if (x == 28867)
             {
-                GameObject obj = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/CH"));
+                GameObject obj = Instantiate((GameObject)Resources.Load("Prefabs/CH"));
                 obj.transform.position = m_player.transform.position;
             }
             else if (x == 38145)
@@ -425,48 +425,48 @@ public class kanji_press_anime25 : MonoBehaviour
     public void button_click(char m_button_char)
     {
         soundAudioSource[Random.Range(0, 2)].Play();
-        bool flag = false;
+        bool environment_merged_flag = false;
         if (kanji.dictionary_unicode.late_environment_kanji > 0)
         {
-            int  m_kanji=kanji.dictionary_unicode.get_kanji(
+            int  new_kanji=kanji.dictionary_unicode.get_kanji(
                   kanji.dictionary_unicode.late_environment_kanji, kanji.dictionary_unicode.ui_dic25[m_button_char]);
-            if (m_kanji > 0)
+            if (new_kanji > 0)
             {
-                flag = true;
-                kanji_other_real_reaction(m_kanji);
+                environment_merged_flag = true;
+                kanji_other_real_reaction(new_kanji);
                 // If the scene character is already the last queued item, it is replaced by the
                 // merge result, not duplicated.
                 if (m_queue.ReadLast() == kanji.dictionary_unicode.late_environment_kanji)
                 {
                     m_queue.Dequeue2();
-                    m_queue.Enqueue(m_kanji);
+                    m_queue.Enqueue(new_kanji);
                 }
                 else
-                    m_queue.Enqueue(m_kanji);
+                    m_queue.Enqueue(new_kanji);
             }
         }
-        if(!flag)
+        if(!environment_merged_flag)
         {
-            int m_kanji = kanji.dictionary_unicode.get_kanji(
+            int new_kanji = kanji.dictionary_unicode.get_kanji(
                   m_queue.ReadLast(),m_queue.ReadSecondLast(), kanji.dictionary_unicode.ui_dic25[m_button_char]);
-            if (m_kanji > 0)
+            if (new_kanji > 0)
             {
-                kanji_other_real_reaction(m_kanji);
+                kanji_other_real_reaction(new_kanji);
                 // Removes two from the end, because both queued characters are used in the
                 // three-way merge.
                 m_queue.Dequeue2();
                 m_queue.Dequeue2();
-                m_queue.Enqueue(m_kanji);
+                m_queue.Enqueue(new_kanji);
             }
             else
             {
-                m_kanji = kanji.dictionary_unicode.get_kanji(
+                new_kanji = kanji.dictionary_unicode.get_kanji(
                   m_queue.ReadLast(), kanji.dictionary_unicode.ui_dic25[m_button_char]);
-                if(m_kanji>0)
+                if(new_kanji>0)
                 {
-                    kanji_other_real_reaction(m_kanji);
+                    kanji_other_real_reaction(new_kanji);
                     m_queue.Dequeue2();
-                    m_queue.Enqueue(m_kanji);
+                    m_queue.Enqueue(new_kanji);
                 }
                 else if (kanji.dictionary_unicode.ui_dic25[m_button_char] > 0) m_queue.Enqueue(kanji.dictionary_unicode.ui_dic25[m_button_char]);
             }

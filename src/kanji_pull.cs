@@ -99,7 +99,7 @@ public class kanji_pull : MonoBehaviour
         kanji.dictionary_unicode.late_environment_kanji = kanji.dictionary_unicode.environment_kanji;
     }
 
-    private void reactionForButtonClickEvent(char x)
+    private void reactionForButtonClickEvent(char button_char)
     {
         if (!trigger_flag)
         {
@@ -108,7 +108,7 @@ public class kanji_pull : MonoBehaviour
 
         // Argument order is pressed character first, then this one; kanji_press_anime uses
         // environment first.
-        int new_kanji_unicode = kanji.dictionary_unicode.get_kanji(kanji.dictionary_unicode.ui_dic[x], kanji_unicode);
+        int new_kanji_unicode = kanji.dictionary_unicode.get_kanji(kanji.dictionary_unicode.ui_dic[button_char], kanji_unicode);
 
         if (new_kanji_unicode > 0)
         {

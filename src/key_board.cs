@@ -10,16 +10,16 @@ public class key_board : MonoBehaviour
 {
     public GameObject m_shower;
     AudioSource m_tas;
-    string tx;
+    string label_text;
     void Start()
     {
         m_tas=GetComponent<AudioSource>();
-        tx=GetComponent<TextMesh>().text;
+        label_text=GetComponent<TextMesh>().text;
     }
     void OnMouseDown()
     {
         m_tas.Play();
-        m_shower.GetComponent<shower_code>().press(tx);
+        m_shower.GetComponent<shower_code>().press(label_text);
         
     }
 }

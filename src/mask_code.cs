@@ -9,15 +9,15 @@ public class mask_code : MonoBehaviour
 {
     private bool updating_flag;
     private int m_kanji_unicode;
-    private float temp_float;
+    private float left_time;
     // Start is called before the first frame update
     void Start()
     {
     }
 
-    public void myStart(int x)
+    public void myStart(int kanji_unicode)
     {
-        this.m_kanji_unicode = x;
+        this.m_kanji_unicode = kanji_unicode;
         updating_flag = true;
     }
 
@@ -30,16 +30,16 @@ public class mask_code : MonoBehaviour
             // destroyed by the queue redraw.
             if (kanji.dictionary_unicode.mask_left_time_dic.ContainsKey(m_kanji_unicode))
             {
-                temp_float = kanji.dictionary_unicode.mask_left_time_dic[m_kanji_unicode];
+                left_time = kanji.dictionary_unicode.mask_left_time_dic[m_kanji_unicode];
                 // The value counts down from 1, so it can be used directly as the 0 to 1 fill
                 // amount.
-                if (temp_float <= 0)
+                if (left_time <= 0)
                 {
                     this.gameObject.GetComponent<Image>().fillAmount = 0;
                     updating_flag = false;
                     return;
                 }
-                this.gameObject.GetComponent<Image>().fillAmount = temp_float;
+                this.gameObject.GetComponent<Image>().fillAmount = left_time;
             }
         }
 

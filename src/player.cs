@@ -21,11 +21,11 @@ public class player : MonoBehaviour
 
     private bool RayRan_flag;
 
-    private int Red_flag = 0;
+    private int red_zone_count = 0;
 
     private bool zuan_flag = false;
 
-    private Vector4 temp;
+    private Vector4 sprite_color;
 
     private string scn;
     private int now_chapter;
@@ -48,9 +48,9 @@ public class player : MonoBehaviour
         m_Rigidbody2D.AddForce(new Vector2(0f, power));
     }
 
-    public void set_jumpForce(float x)
+    public void set_jumpForce(float force)
     {
-        jumpForce = x;
+        jumpForce = force;
     }
 
     public void reset_jumpForce()
@@ -93,12 +93,12 @@ public class player : MonoBehaviour
     {
         // This counts the red zones overlapping the player. In two zones, leaving one keeps it
         // above zero, so burning continues.
-        Red_flag++;
+        red_zone_count++;
     }
 
     public void stopRed()
     {
-        Red_flag--;
+        red_zone_count--;
     }
     // zuan
     public void startZuan()
@@ -192,7 +192,7 @@ public class player : MonoBehaviour
 
 
         // The colour is cached so fades build up across physics steps.
-        temp = (Vector4)GetComponent<SpriteRenderer>().color;
+        sprite_color = GetComponent<SpriteRenderer>().color;
     }
     private void Restart_s()
     {
@@ -232,18 +232,18 @@ public class player : MonoBehaviour
         // From opaque white that is 17 steps, then about 98 more before the restart.
         if (RayRan_flag)
         {
-            temp[0] -= 0.06f;
-            temp[1] -= 0.06f;
-            temp[2] -= 0.06f;
+            sprite_color[0] -= 0.06f;
+            sprite_color[1] -= 0.06f;
+            sprite_color[2] -= 0.06f;
 
-            if (temp[1] <= 0f)
+            if (sprite_color[1] <= 0f)
             {
-                temp[3] -= 0.01f;
+                sprite_color[3] -= 0.01f;
             }
 
-            GetComponent<SpriteRenderer>().color = (Color)temp;
+            GetComponent<SpriteRenderer>().color = sprite_color;
 
-            if (temp[3] < 0.02f)
+            if (sprite_color[3] < 0.02f)
             {
                 Restart_s();
             }
@@ -251,25 +251,25 @@ public class player : MonoBehaviour
 
         }
 
-        else if (Red_flag <= 0)
+        else if (red_zone_count <= 0)
         {
 
             // Recovery restores alpha first at 0.005 per step, then raises RGB by 0.04 until it
             // passes 0.784.
-            if (temp[3] <= 1f)
+            if (sprite_color[3] <= 1f)
             {
-                temp[3] += 0.005f;
-                GetComponent<SpriteRenderer>().color = (Color)temp;
+                sprite_color[3] += 0.005f;
+                GetComponent<SpriteRenderer>().color = sprite_color;
             }
             else
             {
-                if (temp[0] <= 0.784f)
+                if (sprite_color[0] <= 0.784f)
                 {
-                    temp[0] += 0.04f;
-                    temp[1] += 0.04f;
-                    temp[2] += 0.04f;
+                    sprite_color[0] += 0.04f;
+                    sprite_color[1] += 0.04f;
+                    sprite_color[2] += 0.04f;
                 }
-                GetComponent<SpriteRenderer>().color = (Color)temp;
+                GetComponent<SpriteRenderer>().color = sprite_color;
 
             }
 
@@ -279,20 +279,20 @@ public class player : MonoBehaviour
 
         // This is not an else branch, so it can run in the same step as the ray fade. Alpha falls
         // twice as fast here.
-        if (Red_flag > 0)
+        if (red_zone_count > 0)
         {
-            temp[0] -= 0.06f;
-            temp[1] -= 0.06f;
-            temp[2] -= 0.06f;
+            sprite_color[0] -= 0.06f;
+            sprite_color[1] -= 0.06f;
+            sprite_color[2] -= 0.06f;
 
-            if (temp[1] <= 0f)
+            if (sprite_color[1] <= 0f)
             {
-                temp[3] -= 0.02f;
+                sprite_color[3] -= 0.02f;
             }
 
-            GetComponent<SpriteRenderer>().color = (Color)temp;
+            GetComponent<SpriteRenderer>().color = sprite_color;
 
-            if (temp[3] < 0.02f)
+            if (sprite_color[3] < 0.02f)
             {
                 Restart_s();
             }
