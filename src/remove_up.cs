@@ -19,17 +19,17 @@ public class remove_up : MonoBehaviour
     {
         if (huakuai_flag == true)
         {
-            Vector3 temp = m_other.transform.position;
+            Vector3 pos = m_other.transform.position;
             // Moves m_other 0.02 units per physics step, so at the default 50 steps per second it
             // covers 1 unit a second.
-            temp.x += 0.02f;
-            if (temp.x > final_x)
+            pos.x += 0.02f;
+            if (pos.x > final_x)
             {
                 // This object is destroyed once the next position passes final_x, yet m_other is
                 // still moved to that position on this last step.
                 Destroy(this.gameObject);
             }
-            m_other.transform.position = temp;
+            m_other.transform.position = pos;
         }
     }
 }

@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class score_up_kiete : MonoBehaviour
 {
-    private Color temp;
-    private TextMesh tempTextMesh;
+    private Color text_color;
+    private TextMesh text_mesh;
     private Vector3 pos;
     // Start is called before the first frame update
     void Start()
     {
-        tempTextMesh = gameObject.GetComponent<TextMesh>();
-        temp = tempTextMesh.color;
+        text_mesh = gameObject.GetComponent<TextMesh>();
+        text_color = text_mesh.color;
     }
     // Update is called once per frame
     void FixedUpdate()
@@ -22,9 +22,9 @@ public class score_up_kiete : MonoBehaviour
         pos.y += 0.04f;
         transform.position = pos;
 
-        temp[3] -= 0.008f;
-        gameObject.GetComponent<TextMesh>().color = temp;
-        if (temp[3] < 0.02f)
+        text_color[3] -= 0.008f;
+        gameObject.GetComponent<TextMesh>().color = text_color;
+        if (text_color[3] < 0.02f)
         {
             Destroy(gameObject);
         }

@@ -35,19 +35,19 @@ public class self_up : MonoBehaviour
         {
             // Spring pull toward the rest point: force grows with distance, e.g. force 20 and 0.5
             // units away gives 10.
-            float tempy = ini_position - this.transform.position.y;
+            float offset_y = ini_position - this.transform.position.y;
             // Offsets within 0.001 are ignored so no tiny forces are applied near rest.
-            if(tempy > 0.001 || tempy < -0.001)
+            if(offset_y > 0.001 || offset_y < -0.001)
             {
-                rd2d.AddForce(new Vector2(0,force*tempy));
+                rd2d.AddForce(new Vector2(0,force*offset_y));
             }
         }
         else
         {
-            float tempx = ini_position - this.transform.position.x;
-            if (tempx > 0.001 || tempx < -0.001)
+            float offset_x = ini_position - this.transform.position.x;
+            if (offset_x > 0.001 || offset_x < -0.001)
             {
-                rd2d.AddForce(new Vector2(force * tempx, 0));
+                rd2d.AddForce(new Vector2(force * offset_x, 0));
             }
         }
     }

@@ -14,16 +14,16 @@ public class shower_code : MonoBehaviour
     /// <summary>
     /// The code is checked after every key, including backspace, so an exact match loads at once.
     /// </summary>
-    void check(string x)
+    void check(string code)
     {
-        if(x=="ZMSHUCBHYJH")
+        if(code=="ZMSHUCBHYJH")
         {
             SceneManager.LoadScene("0-1");
         }
     }
-    public void press(string x)
+    public void press(string key)
     {
-        if(x=="<-")
+        if(key=="<-")
         {
             if(tm.text.Length>0)
             {
@@ -31,13 +31,13 @@ public class shower_code : MonoBehaviour
                 check(tm.text);
             }
         }
-        else if(x=="完成")
+        else if(key=="完成")
         {
             return;
         }
         else
         {
-            tm.text+=x;
+            tm.text+=key;
             check(tm.text);
         }
         

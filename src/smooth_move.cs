@@ -45,15 +45,15 @@ public class smooth_move : MonoBehaviour
     void FixedUpdate()
     {
         // 修改x坐标，靠近
-        float tempx = target_pos.x - transform.position.x;
-        if (tempx > m_step_x)
+        float offset_x = target_pos.x - transform.position.x;
+        if (offset_x > m_step_x)
         {
             // 注意，不能直接操作position里面的x，编译器会出错
             temp_pos = transform.position;
             temp_pos.x += m_step_x;
             transform.position = temp_pos;
         }
-        else if (tempx < -m_step_x)
+        else if (offset_x < -m_step_x)
         {
             temp_pos = transform.position;
             temp_pos.x -= m_step_x;
@@ -67,16 +67,16 @@ public class smooth_move : MonoBehaviour
         }
         
         // 修改y坐标，靠近
-        float tempy = target_pos.y - transform.position.y;
+        float offset_y = target_pos.y - transform.position.y;
         if (normal_flag)
         {
-            if (tempy > m_step_y)
+            if (offset_y > m_step_y)
             {
                 temp_pos = transform.position;
                 temp_pos.y += m_step_y;
                 transform.position = temp_pos;
             }
-            else if (tempy < -m_step_y)
+            else if (offset_y < -m_step_y)
             {
                 temp_pos = transform.position;
                 temp_pos.y -= m_step_y;
@@ -91,13 +91,13 @@ public class smooth_move : MonoBehaviour
         }
         else
         {
-            if (tempy > m_step_down)
+            if (offset_y > m_step_down)
             {
                 temp_pos = transform.position;
                 temp_pos.y += m_step_down;
                 transform.position = temp_pos;
             }
-            else if (tempy < -m_step_down)
+            else if (offset_y < -m_step_down)
             {
                 temp_pos = transform.position;
                 temp_pos.y -= m_step_down;
@@ -113,18 +113,18 @@ public class smooth_move : MonoBehaviour
     }
     
     // 设定移动的终点坐标，采用平缓速度
-    public void SetTarget(Vector3 h)
+    public void SetTarget(Vector3 target)
     {
         normal_flag = true;
-        target_pos = h;
+        target_pos = target;
     }
 
     /// <summary>
     /// Uses the larger drop step for hard drops. A later SetTarget goes back to the normal speed.
     /// </summary>
-    public void SetDownTarget(Vector3 h)
+    public void SetDownTarget(Vector3 target)
     {
         normal_flag = false;
-        target_pos = h;
+        target_pos = target;
     }
 }

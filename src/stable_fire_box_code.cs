@@ -64,15 +64,15 @@ public class stable_fire_box_code : MonoBehaviour
 
     private void disable_m()
     {
-        ParticleSystem.EmissionModule em_b = small_m.GetComponent<ParticleSystem>().emission;
-        em_b.enabled = false;
+        ParticleSystem.EmissionModule em_m = small_m.GetComponent<ParticleSystem>().emission;
+        em_m.enabled = false;
         small_m.GetComponent<fire_light_random>().myKie();
     }
 
     private void disable_l()
     {
-        ParticleSystem.EmissionModule em_b = small_l.GetComponent<ParticleSystem>().emission;
-        em_b.enabled = false;
+        ParticleSystem.EmissionModule em_l = small_l.GetComponent<ParticleSystem>().emission;
+        em_l.enabled = false;
         small_l.GetComponent<fire_light_random>().myKie();
     }
 
@@ -86,15 +86,15 @@ public class stable_fire_box_code : MonoBehaviour
 
     private void enable_m()
     {
-        ParticleSystem.EmissionModule em_b = big_m.GetComponent<ParticleSystem>().emission;
-        em_b.enabled = true;
+        ParticleSystem.EmissionModule em_m = big_m.GetComponent<ParticleSystem>().emission;
+        em_m.enabled = true;
         big_m.GetComponent<fire_light_random>().myAwake();
     }
 
     private void enable_l()
     {
-        ParticleSystem.EmissionModule em_b = big_l.GetComponent<ParticleSystem>().emission;
-        em_b.enabled = true;
+        ParticleSystem.EmissionModule em_l = big_l.GetComponent<ParticleSystem>().emission;
+        em_l.enabled = true;
         big_l.GetComponent<fire_light_random>().myAwake();
     }
 

@@ -7,7 +7,7 @@ using UnityEngine;
 public class wings_code : MonoBehaviour
 {
     Color original_color;
-    Vector4 temp;
+    Vector4 sprite_color;
     bool ran_flag = false;
     player m_player;
 
@@ -15,7 +15,7 @@ public class wings_code : MonoBehaviour
     void Awake()
     {
         original_color = gameObject.GetComponent<SpriteRenderer>().color;
-        temp = (Vector4) original_color;
+        sprite_color = original_color;
     }
 
     public void my_start()
@@ -23,7 +23,7 @@ public class wings_code : MonoBehaviour
         // Wings burnt before come back whole.
         ran_flag = false;
         m_player = transform.parent.GetComponent<player>();
-        temp = (Vector4) original_color;
+        sprite_color = original_color;
         gameObject.GetComponent<SpriteRenderer>().color = original_color;
         if (m_player != null)
         {
@@ -39,9 +39,9 @@ public class wings_code : MonoBehaviour
     {
         // Lit wings lose 0.02 alpha per step: about 50 steps, 1 s, from full.
         if(ran_flag){
-            temp[3] -= 0.02f;
-            gameObject.GetComponent<SpriteRenderer>().color = temp;
-            if(temp[3] < 0.02f){
+            sprite_color[3] -= 0.02f;
+            gameObject.GetComponent<SpriteRenderer>().color = sprite_color;
+            if(sprite_color[3] < 0.02f){
                 ran_flag = false;
                 if (m_player != null)
                 {

@@ -26,12 +26,12 @@ public class xuetiao_controler : MonoBehaviour
         return leftpx * (1f - xueliang / 1000f);
     }
 
-    public void diaoxue(int x)
+    public void diaoxue(int amount)
     {
         // Already dead: the component itself is only removed at the end of the frame.
         if (xueliang <= 0)
             return;
-        xueliang -= x;
+        xueliang -= amount;
         if (xueliang <= 0)
         {
             myDestroy();
@@ -48,12 +48,12 @@ public class xuetiao_controler : MonoBehaviour
         jiaxue_updating_flag = true;
     }
 
-    public void jiaxue(int x)
+    public void jiaxue(int amount)
     {
         // At full health, healing is ignored and no animation is started.
         if (xueliang == 1000)
             return;
-        xueliang = Mathf.Min(xueliang + x, 1000);
+        xueliang = Mathf.Min(xueliang + amount, 1000);
         m_jiaxue.transform.localPosition = new Vector3(current_bar_x(), 0f, 0f);
         diaoxue_updating_flag = true;
         jiaxue_updating_flag = true;

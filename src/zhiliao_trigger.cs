@@ -25,10 +25,10 @@ public class zhiliao_trigger:MonoBehaviour
             {
                 if (!this.lgo.Contains(collision.gameObject))
                 {
-                    xuetiao_controler s = collision.GetComponent<xuetiao_controler>();
-                    if (s != null)
+                    xuetiao_controler xc = collision.GetComponent<xuetiao_controler>();
+                    if (xc != null)
                     {
-                        s.jiaxue(300);
+                        xc.jiaxue(300);
                     }
 
                     this.lgo.Add(collision.gameObject);

@@ -39,12 +39,12 @@ public class zs_ice_controler:MonoBehaviour
         {
             if (this.lgo.Contains(collision.gameObject))
                 return;
-            xuetiao_controler s = collision.GetComponent<xuetiao_controler>();
+            xuetiao_controler xc = collision.GetComponent<xuetiao_controler>();
             // An object is recorded only after ice() runs, so each is frozen at most once. Objects
             // without the component are checked again on every stay.
-            if (s != null)
+            if (xc != null)
             {
-                s.ice();
+                xc.ice();
                 this.lgo.Add(collision.gameObject);
             }
         }
