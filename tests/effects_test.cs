@@ -5,7 +5,7 @@ using dic = kanji.dictionary_unicode;
 
 namespace tests
 {
-    public class job09_effects_test : kanji_level
+    public class effects_test : kanji_level
     {
         static int spawned(string name) { return Object.FindObjectsOfType<Transform>().Count(t => t.name == name + "(Clone)"); }
 

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace tests
 {
-    public class job26_28_quit_diagnostics_test : world
+    public class quit_diagnostics_test : world
     {
         [Fact]
         public void exit_click_quits()

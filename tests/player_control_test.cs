@@ -6,7 +6,7 @@ using kanji;
 
 namespace tests
 {
-    public class job15_player_control_test : world
+    public class player_control_test : world
     {
         static Rigidbody2D player()
         {

@@ -9,7 +9,7 @@ using static kanji.dictionary_unicode;
 
 namespace tests
 {
-    public class job22_arena_test : world
+    public class arena_test : world
     {
         internal static GameObject part(GameObject parent, string name, params Type[] types)
         {
@@ -22,7 +22,7 @@ namespace tests
 
         static GameObject ui_asset(string name, Type type) { return EngineHost.to_asset(new GameObject(name, typeof(RectTransform), type)); }
 
-        // The player's own scripts are job 15's: here it is what the triggers look for.
+        // The player's own scripts are player_control_test's: here it is what the triggers look for.
         internal static GameObject player_obj()
         {
             var p = new GameObject("player", typeof(Rigidbody2D), typeof(CircleCollider2D)) { tag = "Player" };

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace tests
 {
-    // The player, burnables, gas clouds and fires as the levels place them (jobs 17 to 20).
+    // The player, burnables, gas clouds and fires as the levels place them.
     public abstract class fire_world : world
     {
         protected fire_world() { EngineHost.load_scene("1-1"); }
@@ -124,7 +124,7 @@ namespace tests
         }
     }
 
-    public class job18_fire_test : fire_world
+    public class fire_test : fire_world
     {
         static string lit(fire_box_code f) { return lit(f.m_l, f.m_m, f.m_b, f.m_sm, f.m_sb); }
 

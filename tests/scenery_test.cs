@@ -1,10 +1,10 @@
 using UnityEngine;
 using Xunit;
-using static tests.job22_arena_test;
+using static tests.arena_test;
 
 namespace tests
 {
-    public class job25_scenery_test : world
+    public class scenery_test : world
     {
         static T at<T>(float x, float y, System.Action<T> setup = null, string tag = null) where T : Component
         {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace tests
 {
-    public class job19_burning_test : fire_world
+    public class burning_test : fire_world
     {
         // the fixed step in which each thing was removed, 0 if still there after max steps
         static int[] lives(int max, params Component[] things)

@@ -67,7 +67,7 @@ namespace tests
         protected static int count(string name) { return UnityEngine.Object.FindObjectsOfType<Image>().Count(i => i.name.StartsWith(name)); }
     }
 
-    public class job08_combine_test : kanji_level
+    public class combine_test : kanji_level
     {
         [Fact]
         public void keys_and_slot_buttons_combine_into_a_row_with_cooldown_masks_cleared_after_100_steps()

@@ -9,7 +9,7 @@ using static kanji.dictionary_unicode;
 
 namespace tests
 {
-    public class job21_falling_game_test : world
+    public class falling_game_test : world
     {
         kanji_eluosifangkuai_control kec;
         GameObject less, more, canv, canv_sp, final_obj;

@@ -6,12 +6,12 @@ using Xunit;
 
 namespace tests
 {
-    public class job06_password_test : world
+    public class password_test : world
     {
         private readonly shower_code shower;
         private readonly Dictionary<string, key_board> keys = new Dictionary<string, key_board>();
 
-        public job06_password_test()
+        public password_test()
         {
             shower = add<shower_code>("shower", x => x.gameObject.AddComponent<TextMesh>());
         }

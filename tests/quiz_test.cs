@@ -4,12 +4,12 @@ using Xunit;
 
 namespace tests
 {
-    public class job05_quiz_test : world
+    public class quiz_test : world
     {
         private static readonly Vector2 pass_at = new Vector2(10, 1), fail_at = new Vector2(-10, 1);
         private readonly juanzi sheet;
 
-        public job05_quiz_test() { sheet = add<juanzi>("jiaodian"); }
+        public quiz_test() { sheet = add<juanzi>("jiaodian"); }
 
         private xiejuanzi answer(int num, bool right)
         {

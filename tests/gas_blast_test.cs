@@ -5,7 +5,7 @@ using Xunit;
 
 namespace tests
 {
-    public class job20_gas_blast_test : fire_world
+    public class gas_blast_test : fire_world
     {
         static Vector2 speed(Component c) { return c.GetComponent<Rigidbody2D>().velocity; }
 

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace tests
 {
-    public class job16_camera_test : world
+    public class camera_test : world
     {
         static camera follow(Transform target)
         {

@@ -6,12 +6,12 @@ using dic = kanji.dictionary_unicode;
 
 namespace tests
 {
-    public class job10_changepage_test : world
+    public class changepage_test : world
     {
         private readonly Text label1, label2;
         private readonly click_changepage changer;
 
-        public job10_changepage_test()
+        public changepage_test()
         {
             EngineHost.load_scene("1-1");
             var cam = new GameObject("Main Camera", typeof(camera));

@@ -6,14 +6,14 @@ using dic = kanji.dictionary_unicode;
 
 namespace tests
 {
-    public class job07_pickup_test : world
+    public class pickup_test : world
     {
         private readonly kanji_press_anime control;
         private readonly GameObject text_asset, player_body;
         private readonly Transform canvas;
         private readonly int[] codes = dic.int_to_string_dic.Keys.Where(k => k > 0).Take(15).ToArray();
 
-        public job07_pickup_test()
+        public pickup_test()
         {
             EngineHost.load_scene("1-1");
             var cam = new GameObject("Main Camera", typeof(Camera), typeof(camera));

@@ -8,7 +8,7 @@ using Lighting2D;
 
 namespace tests
 {
-    public class job24_lighting_test : world
+    public class lighting_test : world
     {
         Material lighting;
 

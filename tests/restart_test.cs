@@ -7,13 +7,13 @@ using kanji;
 
 namespace tests
 {
-    public class job13_restart_test : world
+    public class restart_test : world
     {
         const int 一 = 19968, 口 = 21475;
         readonly Dictionary<string, int> builds = new Dictionary<string, int>();
         GameObject hero;
 
-        public job13_restart_test()
+        public restart_test()
         {
             dictionary_unicode.original_picked_kanji_list.Add(一);
             dictionary_unicode.picked_kanji_list.AddRange(new[] { 一, 口 });

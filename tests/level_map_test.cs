@@ -7,7 +7,7 @@ using kanji;
 
 namespace tests
 {
-    public class job02_level_map_test : world
+    public class level_map_test : world
     {
         static go_to_sence button(string target) { return add<go_to_sence>("to " + target, b => b.targetSence = target); }
 

@@ -7,14 +7,14 @@ using kanji;
 
 namespace tests
 {
-    public class job14_progress_test : world
+    public class progress_test : world
     {
         const int 一 = 19968, 口 = 21475;
         GameObject hero, block;
         subpass[] marks;
         subpass_move_something mover;
 
-        public job14_progress_test()
+        public progress_test()
         {
             EngineHost.register_scene("1-3", () =>
             {

@@ -6,7 +6,7 @@ using kanji;
 
 namespace tests
 {
-    public class job03_settings_test : world
+    public class settings_test : world
     {
         [Fact]
         public void choices_switch_and_the_saved_setting_is_read_back_at_start()

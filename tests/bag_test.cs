@@ -10,7 +10,7 @@ using kanji;
 
 namespace tests
 {
-    public class job12_bag_test : world
+    public class bag_test : world
     {
         static GameObject ui(string name, Transform parent, params Type[] types)
         {

@@ -8,13 +8,13 @@ using kanji;
 
 namespace tests
 {
-    public class job04_reset_progress_test : world
+    public class reset_progress_test : world
     {
         clear button;
         SpriteRenderer[] masks;
         int builds;
 
-        public job04_reset_progress_test()
+        public reset_progress_test()
         {
             EngineHost.register_scene("0", () =>
             {

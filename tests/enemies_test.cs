@@ -7,16 +7,16 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 using static kanji.dictionary_unicode;
-using static tests.job22_arena_test;
+using static tests.arena_test;
 
 namespace tests
 {
-    public class job23_enemies_test : world
+    public class enemies_test : world
     {
         readonly GameObject pl;
         readonly kanji_press_anime25 kpa;
 
-        public job23_enemies_test()
+        public enemies_test()
         {
             pl = player_obj();
             kpa = arena(pl, new GameObject("canvas_sp"));

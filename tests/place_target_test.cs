@@ -4,7 +4,7 @@ using Xunit;
 
 namespace tests
 {
-    public class job27_place_target_test : world
+    public class place_target_test : world
     {
         class target_receiver : MonoBehaviour
         {

@@ -6,7 +6,7 @@ using kanji;
 
 namespace tests
 {
-    public class job01_load_test : world
+    public class load_test : world
     {
         static void load()
         {

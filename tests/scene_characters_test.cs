@@ -4,7 +4,7 @@ using dic = kanji.dictionary_unicode;
 
 namespace tests
 {
-    public class job11_scene_characters_test : kanji_level
+    public class scene_characters_test : kanji_level
     {
         static TextMesh sign(Vector3 at)
         {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace tests
 {
-    public class job17_zones_test : fire_world
+    public class zones_test : fire_world
     {
         static float red(Component c) { return c.GetComponent<SpriteRenderer>().color.r; }
 
